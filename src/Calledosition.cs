@@ -1,0 +1,8 @@
+/// <summary>
+/// Explicit values are kept fixed for int casts.
+/// </summary>
+internal enum Calledosition
+{
+    INGAME = 0,
+    INAPP = 1,
+}

@@ -1,0 +1,11 @@
+namespace Percent.View
+{
+	/// <summary>
+	/// Internal; shares member names with Mode.
+	/// </summary>
+	internal enum ScreenOrientation
+	{
+		VERTICAL,
+		HORIZONTAL
+	}
+}
