@@ -106,6 +106,7 @@ public class Skill_BROWN_9 : MonoBehaviour
         
        
 
+        StartCoroutine(DelayDespawn());
     }
 
     IEnumerator DelayDespawn()

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Fires one speed-based projectile from the caster at a random monster and deals 1.5x skill damage
+/// Fires one speed-based projectile from the caster at a random boss and deals 1.5x skill damage
 /// on arrival.
 /// </summary>
 public class Skill_G_7 : ISkill
@@ -33,7 +33,7 @@ public class Skill_G_7 : ISkill
             yield break;
         }
 
-        standardMob.targetMob = FightManager.Instance.GetRandomMonster();
+        standardMob.targetMob = FightManager.Instance.GetRandomBoss();
 
         startPos = standardMob.ShootPos.position;
         endPos = standardMob.targetMob.HitStandard.position;

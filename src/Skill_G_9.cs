@@ -72,6 +72,7 @@ public class Skill_G_9 : MonoBehaviour
         }
 
         ParticleManager.Instance.Skill_G_9_Arrived(standardMob.targetMob.HitStandard.position);
+        StartCoroutine(DelayDespawn());
     }
     IEnumerator DelayDespawn()
     {

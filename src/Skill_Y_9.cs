@@ -77,6 +77,7 @@ public class Skill_Y_9 : MonoBehaviour
         {
             DoAttackAllByParticle(standardMob);
         }
+        StartCoroutine(DelayDespawn());
     }
     IEnumerator DelayDespawn()
     {
