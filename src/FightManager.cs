@@ -439,6 +439,7 @@ public class FightManager : MonoBehaviour {
     public void SpawnBoss(bool isFailed) {
 
         int currentStage = DataManager.CurrentStage;
+        CurrentClearReward = 100 + (((int)currentStage / 5) * 50);
 
         if (isFailed) {
             BossHeadObj.myTransform.position = new Vector2(9, BossHeadObj.myTransform.position.y);
