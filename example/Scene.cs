@@ -110,6 +110,15 @@ public static class Scene
         fight.BossHeadObj.HPMarker = Rect("EnemyMarker", main);
         Place(fight.BossHeadObj.transform, 9f);
 
+        // Before MixManager, so the race bonuses are set (its Start) before the saved units spawn (MixManager's).
+        var upgrades = Add<UpgradeManager>("UpgradeManager", r);
+        upgrades.RedColumn = Column("Red", main);
+        upgrades.YellowColumn = Column("Yellow", main);
+        upgrades.GreenColumn = Column("Green", main);
+        upgrades.BrownColumn = Column("Brown", main);
+        upgrades.PurpleColumn = Column("Purple", main);
+        upgrades.BlueColumn = Column("Blue", main);
+
         var mix = Add<MixManager>("MixManager", r);
         mix.E_Mobs = Many(6, Unit);
         mix.Mobs = Many(54, i => Unit(i + 6));
@@ -141,14 +150,6 @@ public static class Scene
         tutorial.TutoHand = Add<TutoHand>("TutoHand", Gacha.GachaButton, true);
         tutorial.TutoHand.myImage = tutorial.TutoHand.gameObject.AddComponent<Image>();
         tutorial.TutoHand.HandSprites = Many(2, i => new Sprite { name = "Hand" + i });
-
-        var upgrades = Add<UpgradeManager>("UpgradeManager", r);
-        upgrades.RedColumn = Column("Red", main);
-        upgrades.YellowColumn = Column("Yellow", main);
-        upgrades.GreenColumn = Column("Green", main);
-        upgrades.BrownColumn = Column("Brown", main);
-        upgrades.PurpleColumn = Column("Purple", main);
-        upgrades.BlueColumn = Column("Blue", main);
 
         BuildShop(r, canvas);
         BuildInfoPanel(r, canvas);
@@ -252,7 +253,7 @@ public static class Scene
         m.ResellCost = 500 * (level + 1);
         m.startDamage = (int)Math.Round(15 * Math.Pow(1.7, level));
         m.startHealth = (float)Math.Round(150 * Math.Pow(1.7, level));
-        m.AttackSpeed = 1f + 0.05f * level;
+        m.AttackSpeed = 1f + level / 8f;
         m.DelayHitTime = 0.2f;
         m.SkillCoolTimeMax = 8f;
         m.SkillContinuesTime = 3f;
