@@ -45,7 +45,7 @@ public static class Commands
                         shop.SetEnable();
                     }
                     break;
-                case "race": InShop(() => shop.PurchaseRandomGacha(n)); break;
+                case "race": InShop(() => { shop.PurchaseRandomGacha(n); RaceGachaPanel(); }); break;
                 case "package": InShop(() => shop.PurchasePackage(n)); break;
                 case "iap": InShop(() => shop.PurchaseInapplItems(n)); break;
                 case "restore": InShop(shop.RestorePurchase); break;
@@ -82,6 +82,13 @@ public static class Commands
             tap();
         else
             Console.WriteLine("The shop is closed.");
+    }
+
+    static void RaceGachaPanel()
+    {
+        InappRandomGachaManager panel = InappManager.Instance.RandomGachaManager;
+        if (panel.gameObject.activeSelf)
+            Console.WriteLine("{0}, {1} stars", panel.myNameText.text, panel.GetComponent<StarBox>().Stars.Count(s => s.activeSelf));
     }
 
     static void Status()

@@ -108,6 +108,7 @@ public static class Scene
         Place(fight.playerHeadObj.transform, 3.5f);
         fight.BossHeadObj = Add<EnemyHead>("EnemyHead", r);
         fight.BossHeadObj.HPMarker = Rect("EnemyMarker", main);
+        fight.BossHeadObj.BarWidth = -400;
         Place(fight.BossHeadObj.transform, 9f);
 
         // Before MixManager, so the race bonuses are set (its Start) before the saved units spawn (MixManager's).

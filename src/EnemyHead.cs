@@ -1,27 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// The enemy side's head on the field. FightManager moves myTransform; SetX places the HP-share
-/// marker along the bar from its right end.
+/// The enemy side's head on the field, PlayerHead mirrored: its scene gives it a negative BarWidth, so
+/// the HP-share marker runs from the bar's right end.
 /// </summary>
-public class EnemyHead : MonoBehaviour
+public class EnemyHead : PlayerHead
 {
-    [HideInInspector] public Transform myTransform;
-
-    public RectTransform HPMarker;
-    public float BarWidth = 400.0f;
-
-    private void Awake()
-    {
-        myTransform = transform;
-    }
-
-    /// <summary>
-    /// ratio is the enemies' share of both sides' health; it is NaN when both are empty.
-    /// </summary>
-    public void SetX(float ratio)
-    {
-        if (float.IsNaN(ratio)) return;
-        HPMarker.anchoredPosition = new Vector2(-BarWidth * ratio, HPMarker.anchoredPosition.y);
-    }
 }

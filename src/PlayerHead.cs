@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player side's head on the field. FightManager moves myTransform; SetX places the HP-share
-/// marker along the bar from its left end.
+/// marker along the bar from its left end (from its right end with a negative BarWidth).
 /// </summary>
 public class PlayerHead : MonoBehaviour
 {

@@ -160,21 +160,15 @@ public class BattleTests : GameTest
         SkillManager skills = SkillManager.Instance;
         Monster caster = Units[0];
 
-        MonoBehaviour[] effects =
-        {
-            Play(skills.Spawn<Skill_Y_9>(skills.Y_9, caster), e => e.DoAnimation(caster)),
-            Play(skills.Spawn<Skill_G_9>(skills.G_9, caster), e => e.DoAnimation(caster)),
-            Play(skills.Spawn<Skill_BROWN_9>(skills.BROWN_9, caster), e => e.DoAnimation(caster)),
-        };
+        var y9 = skills.Spawn<Skill_Y_9>(skills.Y_9, caster);
+        var g9 = skills.Spawn<Skill_G_9>(skills.G_9, caster);
+        var brown9 = skills.Spawn<Skill_BROWN_9>(skills.BROWN_9, caster);
+        y9.DoAnimation(caster);
+        g9.DoAnimation(caster);
+        brown9.DoAnimation(caster);
         Wait(3);
 
-        Assert.All(effects, e => Assert.False(e.gameObject.activeSelf));
-    }
-
-    static T Play<T>(T effect, System.Action<T> play)
-    {
-        play(effect);
-        return effect;
+        Assert.False(y9.gameObject.activeSelf || g9.gameObject.activeSelf || brown9.gameObject.activeSelf);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter Log = new StringWriter();
+    readonly TextWriter console = Console.Out;
     readonly string savePath = Path.Combine(Path.GetTempPath(), "save-" + Guid.NewGuid().ToString("N") + ".txt");
 
     protected GameTest()
@@ -67,7 +68,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(console);
         File.Delete(savePath);
         Assert.True(Debug.ErrorCount == 0, Log.ToString());
     }

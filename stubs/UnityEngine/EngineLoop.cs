@@ -62,9 +62,6 @@ namespace UnityEngine
                 if (b.started && b.on && !b.destroyed && Find(b.GetType(), m).Item1 != null && b.go.activeInHierarchy) b.Msg(m);
         }
 
-        // Stand-in extra: sends OnApplicationPause(paused) to every active MonoBehaviour, as the OS pausing the app.
-        public static void Pause(bool paused) => Send("OnApplicationPause", paused);
-
         internal static void Send(string m, object arg = null)
         {
             foreach (var b in all.ToArray()) if (b.awoken && !b.destroyed && b.go.activeInHierarchy) b.Msg(m, arg);
