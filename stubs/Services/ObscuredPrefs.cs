@@ -12,6 +12,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
         public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key, defaultValue);
         public static void SetString(string key, string value) => PlayerPrefs.SetString(key, value);
-        public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
     }
 }
