@@ -49,9 +49,7 @@ public class LivingEntity : MonoBehaviour, IDamageable
     /// </summary>
     public void Init(bool isReinit)
     {
-        bool isBoss = this is Boss;
-        CurrentDamage = startDamage * (1f + (isBoss ? 0f : Enums.RACE_UPGRADE_DAMAGEBONUS[RaceIndex]));
-        TempMaxHealth = startHealth * (1f + (isBoss ? 0f : Enums.RACE_UPGRADE_HPBONUS[RaceIndex]));
+        SetRaceBonus();
         health = TempMaxHealth;
         isAlive = true;
 
@@ -64,6 +62,16 @@ public class LivingEntity : MonoBehaviour, IDamageable
 
         // TakeDamage hid the head at death.
         myLocalHeadTransform.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Damage and max health from the start stats and the race's upgrade bonus; bosses get none.
+    /// </summary>
+    public void SetRaceBonus()
+    {
+        bool isBoss = this is Boss;
+        CurrentDamage = startDamage * (1f + (isBoss ? 0f : Enums.RACE_UPGRADE_DAMAGEBONUS[RaceIndex]));
+        TempMaxHealth = startHealth * (1f + (isBoss ? 0f : Enums.RACE_UPGRADE_HPBONUS[RaceIndex]));
     }
 
     /// <summary>

@@ -182,8 +182,7 @@ public class MixManager : MonoBehaviour
             Monster mob = CurrentSpawnedMonster[i];
             float oldMax = mob.TempMaxHealth;
 
-            mob.CurrentDamage = mob.startDamage * (1f + Enums.RACE_UPGRADE_DAMAGEBONUS[mob.RaceIndex]);
-            mob.TempMaxHealth = mob.startHealth * (1f + Enums.RACE_UPGRADE_HPBONUS[mob.RaceIndex]);
+            mob.SetRaceBonus();
 
             if (mob.isAlive)
                 mob.health += mob.TempMaxHealth - oldMax;
