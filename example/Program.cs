@@ -1,9 +1,8 @@
-// The game's start: loads the scene, runs its first frame, then reads one command a line.
+// The game's start: loads the scene, then reads one command a line.
 using System;
 using UnityEngine;
 
 Scene.Load();
-EngineLoop.Run(1f / 60f);
 
 string line;
 while ((line = Console.ReadLine()) != null)

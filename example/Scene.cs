@@ -67,7 +67,6 @@ public static class Scene
         Transform pool = Go("PoolManager", r).transform;
 
         var game = Add<GameManager>("GameManager", r);
-        game.PoolManager = pool;
         game.mainCanvas = canvas;
 
         var ui = Add<UIManager>("UIManager", r);
@@ -111,7 +110,14 @@ public static class Scene
         fight.BossHeadObj.BarWidth = -400;
         Place(fight.BossHeadObj.transform, 9f);
 
-        // Before MixManager, so the race bonuses are set (its Start) before the saved units spawn (MixManager's).
+        var mix = Add<MixManager>("MixManager", r);
+        mix.E_Mobs = Many(6, Unit);
+        mix.Mobs = Many(54, i => Unit(i + 6));
+        var drag = Add<MixDragHandler>("MixDragHandler", r);
+        drag.GridParent = Rect("Grid", main);
+        drag.GridBoxPrefab = Rect("GridBox", prefabs);
+        Txt("Count", drag.GridBoxPrefab);
+
         var upgrades = Add<UpgradeManager>("UpgradeManager", r);
         upgrades.RedColumn = Column("Red", main);
         upgrades.YellowColumn = Column("Yellow", main);
@@ -119,15 +125,6 @@ public static class Scene
         upgrades.BrownColumn = Column("Brown", main);
         upgrades.PurpleColumn = Column("Purple", main);
         upgrades.BlueColumn = Column("Blue", main);
-
-        var mix = Add<MixManager>("MixManager", r);
-        mix.E_Mobs = Many(6, Unit);
-        mix.Mobs = Many(54, i => Unit(i + 6));
-        var drag = Add<MixDragHandler>("MixDragHandler", r);
-        drag.GridParent = Rect("Grid", main);
-        drag.GridBoxPrefab = Rect("GridBox", prefabs);
-        drag.GridBoxPrefab.gameObject.AddComponent<Image>();
-        Txt("Count", drag.GridBoxPrefab);
 
         var skills = Add<SkillManager>("SkillManager", r);
         foreach (FieldInfo f in typeof(SkillManager).GetFields())
@@ -156,6 +153,9 @@ public static class Scene
         BuildInfoPanel(r, canvas);
 
         root.SetActive(true);
+
+        // The scene's start, past FightManager's DelayStart (0.1 s) that opens the first fight.
+        EngineLoop.Run(0.2f);
     }
 
     static void BuildShop(Transform r, RectTransform canvas)
@@ -194,7 +194,6 @@ public static class Scene
 
         var ad = inapp.adManager = Add<ADManager>("ADManager", r);
         ad.MobObject = Rect("RewardCreature", canvas);
-        ad.RewardSprites = Many(3, i => new Sprite { name = "Reward" + i });
         ad.RewardGolds = Drops("Gold", canvas);
         ad.RewardDias = Drops("Dia", canvas);
         ad.RewardPotions = Drops("Potion", canvas);
@@ -214,13 +213,11 @@ public static class Scene
         info.RaceBGSprites = Many(6, i => new Sprite { name = "Race" + i });
         info.Skill_Active_Sprites = Many(28, i => new Sprite { name = "Active" + i });
         info.Skill_Passive_Sprites = Many(6, i => new Sprite { name = "Passive" + i });
-        info.Skill_SubPassive_Sprites = Many(6, i => new Sprite { name = "SubPassive" + i });
         info.DisableSprite = new Sprite { name = "Disabled" };
         info.Skill_Active_Info = ActiveInfo;
         info.Skill_Active_SkillDamage = ActiveDamage;
         info.Skill_Active_SkillCoolTime = Many(28, i => "8 s");
         info.Skill_Passive_Info = PassiveInfo;
-        info.Skill_SubPassive_Info = new string[6];
         info.myStarBox = Add<StarBox>("StarBox", p, true);
         info.myStarBox.Stars = Stars(info.myStarBox.transform);
         info.NameText = Txt("Name", p);
@@ -250,7 +247,6 @@ public static class Scene
         m.myRace = (MonsterRace)race;
         m.myName = string.Format("{0} {1}{2}", RaceNames[race], "EDCBAS"[grade], level + 1);
         m.myStarLevel = grade + 1;
-        m.MobLevelInColumn = level + 1;
         m.ResellCost = 500 * (level + 1);
         m.startDamage = (int)Math.Round(15 * Math.Pow(1.7, level));
         m.startHealth = (float)Math.Round(150 * Math.Pow(1.7, level));

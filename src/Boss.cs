@@ -20,15 +20,6 @@ public class Boss : LivingEntity
         myTransform = transform;
         myLocalHeadTransform = myTransform.Find("LocalHead");
         myAni = myLocalHeadTransform.GetComponent<Animator>();
-
-        if (SturnObject == null)
-            SturnObject = myTransform.Find("Sturn_Object");
-
-        if (ShootPos == null)
-            ShootPos = myTransform.Find("ShootPos");
-
-        if (HitStandard == null)
-            HitStandard = myTransform.Find("HitStandard");
     }
 
     public void InitBoss(int damage, float hp)
@@ -43,7 +34,6 @@ public class Boss : LivingEntity
     {
         FightManager.Instance.AddOnBossList(this);
         myTransform.SetParent(FightManager.Instance.BossHeadObj.myTransform, true);
-        myDefaultX = myTransform.position.x;
         DoScaling();
         SettingRandomMove();
     }
@@ -53,7 +43,6 @@ public class Boss : LivingEntity
         FightManager.Instance.RemoveOnBossList(this);
         myTransform.SetParent(FightManager.Instance.PoolingManager);
         myTransform.DOKill(false);
-        targetMob = null;
     }
 
     void Update()
@@ -107,7 +96,6 @@ public class Boss : LivingEntity
         else
         {
             currentHitCoolTime = CurrentAttackSpeed;
-            targetMob = mob;
             StartCoroutine(DelayHit(mob, BuffAtk_Enable ? CurrentDamage * 2f : CurrentDamage));
         }
     }

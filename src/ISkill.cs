@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the single-body skill effects: the body is hidden until the effect shows it, and the
-/// hits go through here.
+/// Base of the single-body skill effects; each shows and hides its own body, and the hits go
+/// through here.
 /// </summary>
 public class ISkill : MonoBehaviour
 {
@@ -12,7 +12,6 @@ public class ISkill : MonoBehaviour
     public void Init()
     {
         myTransform = transform;
-        myBody.gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -30,13 +30,32 @@ public class LivingEntity : MonoBehaviour, IDamageable
     public Transform ShootPos;
     public Transform HitStandard;
 
-    [HideInInspector] public Transform myTransform, myLocalHeadTransform;
+    [HideInInspector] public Transform myTransform;
+    [HideInInspector] public Transform myLocalHeadTransform;
     [HideInInspector] public Animator myAni;
-    [HideInInspector] public int RaceIndex, SkillTempCount;
-    [HideInInspector] public float health, TempMaxHealth, CurrentDamage, CurrentAttackSpeed, currentSkillCoolTime, currentHitCoolTime, myDefaultX;
-    [HideInInspector] public float currentBuffSpdTime, currentBuffAtkTime, currentNoLimitTime, currentPoisonTime, currentSturnTime, ReceivedPoisonDamage;
-    [HideInInspector] public bool isAlive, state_Attacking, state_usingSkill;
-    [HideInInspector] public bool BuffSpd_Enable, BuffAtk_Enable, NoLimit_Enable, Poison_Enable, Sturn_Enable;
+    [HideInInspector] public int RaceIndex;
+    [HideInInspector] public int SkillTempCount;
+    [HideInInspector] public float health;
+    [HideInInspector] public float TempMaxHealth;
+    [HideInInspector] public float CurrentDamage;
+    [HideInInspector] public float CurrentAttackSpeed;
+    [HideInInspector] public float currentSkillCoolTime;
+    [HideInInspector] public float currentHitCoolTime;
+    [HideInInspector] public float myDefaultX;
+    [HideInInspector] public float currentBuffSpdTime;
+    [HideInInspector] public float currentBuffAtkTime;
+    [HideInInspector] public float currentNoLimitTime;
+    [HideInInspector] public float currentPoisonTime;
+    [HideInInspector] public float currentSturnTime;
+    [HideInInspector] public float ReceivedPoisonDamage;
+    [HideInInspector] public bool isAlive;
+    [HideInInspector] public bool state_Attacking;
+    [HideInInspector] public bool state_usingSkill;
+    [HideInInspector] public bool BuffSpd_Enable;
+    [HideInInspector] public bool BuffAtk_Enable;
+    [HideInInspector] public bool NoLimit_Enable;
+    [HideInInspector] public bool Poison_Enable;
+    [HideInInspector] public bool Sturn_Enable;
     [HideInInspector] public LivingEntity targetMob;
 
     float aniEndTime;
@@ -102,18 +121,25 @@ public class LivingEntity : MonoBehaviour, IDamageable
     }
 
     /// <summary>
-    /// A dead monster cancels its pending hits and stays in MixManager's list until ReInitAll. Boss
-    /// overrides this to despawn itself.
+    /// A dead monster stays in MixManager's list until ReInitAll. Boss overrides this to despawn itself.
     /// </summary>
     protected virtual void OnDead()
     {
-        ((Monster)this).DoCancleAll();
     }
 
+    /// <summary>
+    /// The health a boss actually gains is handed to FightManager, so the enemy gauge rises with it.
+    /// </summary>
     public void GetHeal(float amount)
     {
-        if (isAlive)
-            health = Mathf.Min(health + amount, TempMaxHealth);
+        if (!isAlive)
+            return;
+
+        float healed = Mathf.Min(amount, TempMaxHealth - health);
+        health += healed;
+
+        if (this is Boss)
+            FightManager.Instance.BossReceiveDamage(-healed);
     }
 
     public void GetPoison(float time, float damage)
@@ -224,7 +250,5 @@ public class LivingEntity : MonoBehaviour, IDamageable
     {
         currentHitCoolTime = CurrentAttackSpeed;
         currentSkillCoolTime = 0f;
-        targetMob = null;
-        SturnObject.gameObject.SetActive(false);
     }
 }

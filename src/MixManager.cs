@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -31,12 +32,7 @@ public class MixManager : MonoBehaviour
     /// </summary>
     public int[] MobCounts = new int[60];
 
-    const string SaveKey = "SavedMobs";
-
-    /// <summary>
-    /// True while Start respawns the saved units, so a shorter list is not saved midway.
-    /// </summary>
-    bool isLoading;
+    const string DB_SavedMobs = "SavedMobs";
 
 
 
@@ -45,20 +41,22 @@ public class MixManager : MonoBehaviour
         Instance = this;
     }
 
-    void Start()
+    /// <summary>
+    /// Respawns the saved units a frame later, once every Start has run (UpgradeManager's writes the
+    /// race bonuses they take).
+    /// </summary>
+    IEnumerator Start()
     {
-        string saved = ObscuredPrefs.GetString(SaveKey, "");
+        yield return null;
+
+        string saved = ObscuredPrefs.GetString(DB_SavedMobs, "");
 
         if (saved.Length < 1)
-            return;
-
-        isLoading = true;
+            yield break;
 
         string[] types = saved.Split(',');
         for (int i = 0; i < types.Length; i++)
             SpawnByIndex(int.Parse(types[i]));
-
-        isLoading = false;
     }
 
     void OnApplicationPause(bool pause)
@@ -84,9 +82,6 @@ public class MixManager : MonoBehaviour
     public void RemoveOnMobList(Monster mob)
     {
         CurrentSpawnedMonster.Remove(mob);
-
-        if (!isLoading)
-            SaveAllMonstersToDB();
     }
 
     public void AddMobCount(int type, bool isAdd)
@@ -129,9 +124,6 @@ public class MixManager : MonoBehaviour
 
         DictionaryManager.Instance.SetSupplyText();
         MixDragHandler.Instance.SpawnGridBoxes();
-
-        if (!isLoading)
-            SaveAllMonstersToDB();
     }
 
     #endregion
@@ -142,10 +134,10 @@ public class MixManager : MonoBehaviour
     /// Two units of one type below the S grade become one of type + 6 (same race, next level).
     /// OnTransformingStart lowers each count once; the despawn then leaves it alone.
     /// </summary>
-    public bool MixMobs(int type)
+    public void MixMobs(int type)
     {
         if (type >= 54 || MobCounts[type] < 2)
-            return false;
+            return;
 
         int found = 0;
         for (int i = CurrentSpawnedMonster.Count - 1; i >= 0 && found < 2; i--)
@@ -161,8 +153,6 @@ public class MixManager : MonoBehaviour
         }
 
         SpawnByIndex(type + 6);
-
-        return true;
     }
 
     public void ReInitAll()
@@ -200,7 +190,7 @@ public class MixManager : MonoBehaviour
         for (int i = 0; i < types.Length; i++)
             types[i] = CurrentSpawnedMonster[i].GetMyTypeIndex().ToString();
 
-        ObscuredPrefs.SetString(SaveKey, string.Join(",", types));
+        ObscuredPrefs.SetString(DB_SavedMobs, string.Join(",", types));
     }
 
 }

@@ -136,15 +136,12 @@ public class SkillManager : MonoBehaviour
     }
 
     /// <summary>
-    /// true flashes the screen and fades the flash out by itself; false hides it.
+    /// Flashes the screen and fades the flash out by itself.
     /// </summary>
     public void SetSkillFlash(bool tru)
     {
         SkillFlash.DOKill();
-        SkillFlash.gameObject.SetActive(tru);
-
-        if (!tru)
-            return;
+        SkillFlash.gameObject.SetActive(true);
 
         Color c = SkillFlash.color;
         c.a = 1f;

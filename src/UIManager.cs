@@ -34,8 +34,9 @@ public class UIManager : MonoBehaviour
 
     void Start()
     {
-        SetWalletTexts();
         CoinAnimationManager.Instance.SetInstanceGet();
+        DiaText.text = DataManager.Diamonds.ToString();
+        PotionText.text = DataManager.Potions.ToString();
     }
 
     /// <summary>

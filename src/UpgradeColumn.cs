@@ -20,8 +20,6 @@ public class UpgradeColumn : MonoBehaviour
     {
         transform.DOKill();
         transform.localScale = Vector3.one;
-
-        // Yoyo with two loops scales up and back down to 1 over 0.2s.
         transform.DOScale(Vector3.one * 1.1f, 0.1f).SetLoops(2, LoopType.Yoyo);
     }
 }

@@ -65,6 +65,7 @@ public class UpgradeManager : MonoBehaviour
         }
 
         InitAll();
+        MixManager.Instance.SetAllDamageUpgrade();
     }
 
 

@@ -80,6 +80,7 @@ public class FieldTests : GameTest
         Assert.Equal(after, string.Join(",", Units.Select(u => (int)u.myType).OrderBy(t => t)));
         for (int t = 0; t < 60; t++)
             Assert.Equal(Units.Count(u => (int)u.myType == t), MixManager.Instance.MobCounts[t]);
+        Assert.False(Commands.Execute("quit"));
         Launch();
         Assert.Equal(after, string.Join(",", Units.Select(u => (int)u.myType).OrderBy(t => t)));
     }

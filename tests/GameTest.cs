@@ -45,7 +45,6 @@ public abstract class GameTest : IDisposable
             typeof(InappManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UnityEngine.Random.InitState(7);
         Scene.Load();
-        EngineLoop.Run(1f / 60f);
     }
 
     protected static void Do(params string[] commands)
