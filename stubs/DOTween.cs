@@ -10,9 +10,8 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce, InElastic, OutElastic, InOutElastic }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
+    public enum Ease { Linear, InSine, OutSine, OutQuad, InBack, OutBack, OutBounce }
+    public enum LoopType { Restart, Yoyo }
 
     public class Tween
     {
@@ -21,7 +20,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool unscaled, speedBased, started, done, killed;
+        internal bool unscaled, speedBased, started, killed;
         internal TweenCallback onStart, onComplete, onKill;
         internal Func<float> begin;   // reads the start value, returns the distance to go
         internal Action<float> apply; // sets the value at an eased progress
@@ -114,7 +113,6 @@ namespace DG.Tweening
         {
             if (!t.started) Begin(t);
             if (t.killed) return;
-            t.done = true;
             Set(t, 1, Math.Max(t.loops, 1) - 1);
             Call(t.onComplete);
             Kill(t);
@@ -139,13 +137,9 @@ namespace DG.Tweening
             {
                 case Ease.InSine: return 1 - MathF.Cos(p * MathF.PI / 2);
                 case Ease.OutSine: return MathF.Sin(p * MathF.PI / 2);
-                case Ease.InOutSine: return (1 - MathF.Cos(p * MathF.PI)) / 2;
-                case Ease.InQuad: return p * p;
-                case Ease.Unset: case Ease.OutQuad: return p * (2 - p);
-                case Ease.InOutQuad: return p < .5f ? 2 * p * p : 1 - 2 * q * q;
+                case Ease.OutQuad: return p * (2 - p);
                 case Ease.InBack: return p * p * (2.70158f * p - 1.70158f);
                 case Ease.OutBack: return 1 + q * q * (2.70158f * q + 1.70158f);
-                case Ease.InBounce: return 1 - Bounce(1 - p);
                 case Ease.OutBounce: return Bounce(p);
                 default: return p;
             }
@@ -167,7 +161,7 @@ namespace DG.Tweening
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
-        public static T SetSpeedBased<T>(this T t, bool isSpeedBased = true) where T : Tween { t.speedBased = isSpeedBased; return t; }
+        public static T SetSpeedBased<T>(this T t) where T : Tween { t.speedBased = true; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
@@ -176,15 +170,12 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tweener F(object o, Func<float> get, Action<float> set, float end, float d, bool snap = false) =>
-            DOTween.Make(o, get, x => set(snap ? MathF.Round(x) : x), end, d, DOTween.L, (a, b) => Math.Abs(b - a));
+        static Tweener F(object o, Func<float> get, Action<float> set, float end, float d) =>
+            DOTween.Make(o, get, set, end, d, DOTween.L, (a, b) => Math.Abs(b - a));
 
-        static Tweener V(object o, Func<Vector3> get, Action<Vector3> set, Vector3 end, float d, bool snap = false) =>
-            DOTween.Make(o, get, set, end, d, (a, b, p) =>
-            {
-                var v = new Vector3(DOTween.L(a.x, b.x, p), DOTween.L(a.y, b.y, p), DOTween.L(a.z, b.z, p));
-                return snap ? new Vector3(MathF.Round(v.x), MathF.Round(v.y), MathF.Round(v.z)) : v;
-            }, (a, b) => MathF.Sqrt((b.x - a.x) * (b.x - a.x) + (b.y - a.y) * (b.y - a.y) + (b.z - a.z) * (b.z - a.z)));
+        static Tweener V(object o, Func<Vector3> get, Action<Vector3> set, Vector3 end, float d) =>
+            DOTween.Make(o, get, set, end, d, (a, b, p) => new Vector3(DOTween.L(a.x, b.x, p), DOTween.L(a.y, b.y, p), DOTween.L(a.z, b.z, p)),
+                (a, b) => MathF.Sqrt((b.x - a.x) * (b.x - a.x) + (b.y - a.y) * (b.y - a.y) + (b.z - a.z) * (b.z - a.z)));
 
         static Tweener C(object o, Func<Color> get, Action<Color> set, Color end, float d) =>
             DOTween.Make(o, get, set, end, d, (a, b, p) => new Color(DOTween.L(a.r, b.r, p), DOTween.L(a.g, b.g, p), DOTween.L(a.b, b.b, p), DOTween.L(a.a, b.a, p)),
@@ -193,47 +184,44 @@ namespace DG.Tweening
         static Tweener A(object o, Func<Color> get, Action<Color> set, float end, float d) =>
             F(o, () => get().a, x => { var c = get(); set(new Color(c.r, c.g, c.b, x)); }, end, d);
 
-        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
-            V(t, () => t.position, v => t.position = v, endValue, duration, snapping);
-        public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.position.x, x => { var p = t.position; t.position = new Vector3(x, p.y, p.z); }, endValue, duration, snapping);
-        public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.position.y, y => { var p = t.position; t.position = new Vector3(p.x, y, p.z); }, endValue, duration, snapping);
-        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
-            V(t, () => t.localPosition, v => t.localPosition = v, endValue, duration, snapping);
-        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.localPosition.x, x => { var p = t.localPosition; t.localPosition = new Vector3(x, p.y, p.z); }, endValue, duration, snapping);
-        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.localPosition.y, y => { var p = t.localPosition; t.localPosition = new Vector3(p.x, y, p.z); }, endValue, duration, snapping);
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration) =>
+            V(t, () => t.position, v => t.position = v, endValue, duration);
+        public static Tweener DOMoveX(this Transform t, float endValue, float duration) =>
+            F(t, () => t.position.x, x => { var p = t.position; t.position = new Vector3(x, p.y, p.z); }, endValue, duration);
+        public static Tweener DOMoveY(this Transform t, float endValue, float duration) =>
+            F(t, () => t.position.y, y => { var p = t.position; t.position = new Vector3(p.x, y, p.z); }, endValue, duration);
+        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration) =>
+            V(t, () => t.localPosition, v => t.localPosition = v, endValue, duration);
+        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration) =>
+            F(t, () => t.localPosition.x, x => { var p = t.localPosition; t.localPosition = new Vector3(x, p.y, p.z); }, endValue, duration);
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration) =>
+            F(t, () => t.localPosition.y, y => { var p = t.localPosition; t.localPosition = new Vector3(p.x, y, p.z); }, endValue, duration);
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             V(t, () => t.localScale, v => t.localScale = v, endValue, duration);
-        public static Tweener DOScale(this Transform t, float endValue, float duration) =>
-            t.DOScale(new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DORotateQuaternion(this Transform t, Quaternion endValue, float duration) =>
             DOTween.Make(t, () => t.rotation, q => t.rotation = q, endValue, duration, (a, b, p) => p >= 1 ? b : Quaternion.Slerp(a, b, Math.Clamp(p, 0, 1)),
                 (a, b) => MathF.Acos(MathF.Min(1, MathF.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w))) * 114.59156f);
 
-        public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) =>
-            V(t, () => t.anchoredPosition, v => t.anchoredPosition = v, endValue, duration, snapping);
-        public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.anchoredPosition.x, x => t.anchoredPosition = new Vector2(x, t.anchoredPosition.y), endValue, duration, snapping);
-        public static Tweener DOAnchorPosY(this RectTransform t, float endValue, float duration, bool snapping = false) =>
-            F(t, () => t.anchoredPosition.y, y => t.anchoredPosition = new Vector2(t.anchoredPosition.x, y), endValue, duration, snapping);
+        public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration) =>
+            V(t, () => t.anchoredPosition, v => t.anchoredPosition = v, endValue, duration);
+        public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration) =>
+            F(t, () => t.anchoredPosition.x, x => t.anchoredPosition = new Vector2(x, t.anchoredPosition.y), endValue, duration);
+        public static Tweener DOAnchorPosY(this RectTransform t, float endValue, float duration) =>
+            F(t, () => t.anchoredPosition.y, y => t.anchoredPosition = new Vector2(t.anchoredPosition.x, y), endValue, duration);
 
         public static Tweener DOColor(this Graphic g, Color endValue, float duration) => C(g, () => g.color, c => g.color = c, endValue, duration);
         public static Tweener DOFade(this Graphic g, float endValue, float duration) => A(g, () => g.color, c => g.color = c, endValue, duration);
-        public static Tweener DOColor(this SpriteRenderer s, Color endValue, float duration) => C(s, () => s.color, c => s.color = c, endValue, duration);
         public static Tweener DOFade(this SpriteRenderer s, float endValue, float duration) => A(s, () => s.color, c => s.color = c, endValue, duration);
 
         // Writes the new text over the old one character by character, ending with the full text.
-        public static Tweener DOText(this Text t, string endValue, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null) =>
+        public static Tweener DOText(this Text t, string endValue, float duration) =>
             DOTween.Make(t, () => t.text ?? "", s => t.text = s, endValue ?? "", duration, (a, b, p) =>
             {
                 int m = Math.Max(a.Length, b.Length), n = Math.Clamp((int)(p * m), 0, m);
                 return b.Substring(0, Math.Min(n, b.Length)) + (n < a.Length ? a.Substring(n) : "");
             }, (a, b) => Math.Max(a.Length, b.Length));
 
-        // Kills the tweens whose target is this component; complete first jumps them to their end.
+        // Kills the tweens whose target is this component.
         public static int DOKill(this Component target, bool complete = false)
         {
             int n = 0;
@@ -241,8 +229,7 @@ namespace DG.Tweening
             {
                 if (t.killed || !ReferenceEquals(t.target, target)) continue;
                 n++;
-                if (complete && !t.done) DOTween.Complete(t);
-                else DOTween.Kill(t);
+                DOTween.Kill(t);
             }
             return n;
         }

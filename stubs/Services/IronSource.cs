@@ -34,7 +34,7 @@ public static class IronSourceEvents
     {
         if (!ready)
         {
-            Raise(ref onRewardedVideoAdShowFailedEvent, h => h(new IronSourceError(508, "Show Fail - not initialized")));
+            Raise(ref onRewardedVideoAdShowFailedEvent, h => h(new IronSourceError()));
             return;
         }
         Raise(ref onRewardedVideoAdOpenedEvent, h => h());
@@ -47,7 +47,7 @@ public static class IronSourceEvents
     {
         yield return null;
         Debug.Log("ironSource stand-in: the rewarded video played");
-        Raise(ref onRewardedVideoAdRewardedEvent, h => h(new IronSourcePlacement("DefaultRewardedVideo", "Reward", 1)));
+        Raise(ref onRewardedVideoAdRewardedEvent, h => h(new IronSourcePlacement()));
         Raise(ref onRewardedVideoAdEndedEvent, h => h());
         Raise(ref onRewardedVideoAdClosedEvent, h => h());
     }
@@ -71,18 +71,9 @@ public static class IronSourceAdUnits
     public const string BANNER = "banner";
 }
 
-public class IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
-{
-    public string getPlacementName() => placementName;
-    public string getRewardName() => rewardName;
-    public int getRewardAmount() => rewardAmount;
-}
+public class IronSourcePlacement { }
 
-public class IronSourceError(int errorCode, string errorDescription)
-{
-    public int getCode() => errorCode;
-    public string getDescription() => errorDescription;
-}
+public class IronSourceError { }
 
 namespace IronSourceJSON
 {

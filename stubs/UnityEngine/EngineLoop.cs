@@ -48,7 +48,6 @@ namespace UnityEngine
             Pass("Update");
             foreach (var c in cos.ToArray()) if (c.Ready) c.Step();
             cos.RemoveAll(c => c.done);
-            Pass("LateUpdate");
             inFrame = false;
             var due = destroys.FindAll(d => d.due <= Time.t + 1e-6);
             destroys.RemoveAll(d => d.due <= Time.t + 1e-6);
@@ -62,9 +61,9 @@ namespace UnityEngine
                 if (b.started && b.on && !b.destroyed && Find(b.GetType(), m).Item1 != null && b.go.activeInHierarchy) b.Msg(m);
         }
 
-        internal static void Send(string m, object arg = null)
+        internal static void Send(string m)
         {
-            foreach (var b in all.ToArray()) if (b.awoken && !b.destroyed && b.go.activeInHierarchy) b.Msg(m, arg);
+            foreach (var b in all.ToArray()) if (b.awoken && !b.destroyed && b.go.activeInHierarchy) b.Msg(m);
         }
 
         // Forgets every object, behaviour, coroutine and pending Destroy without messages (the forgotten objects
@@ -80,7 +79,7 @@ namespace UnityEngine
             PlayerPrefs.cache = null;
             WWW.Handler = null;
             Camera.mainCam = null;
-            Screen.width = 1080; Screen.height = 1920; Screen.sleepTimeout = SleepTimeout.SystemSetting;
+            Screen.width = 1080; Screen.height = 1920;
         }
 
         // Message lookup by name on the type and its bases (most derived first, private included), cached per type.

@@ -60,8 +60,6 @@ namespace UnityEngine
             return Coroutine.Start(this, (IEnumerator)m.Invoke(this, n == 0 ? null : new[] { value }), methodName);
         }
         public void StopCoroutine(string methodName) => Stop(c => c.method == methodName);
-        public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Stop(c => c.root == routine);
         public void StopAllCoroutines() => Stop(c => true);
         void Stop(Func<Coroutine, bool> f)
         {
@@ -75,7 +73,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     // As in Unity, a custom instruction is an IEnumerator that keeps yielding while keepWaiting.
     public abstract class CustomYieldInstruction : IEnumerator
@@ -101,24 +98,16 @@ namespace UnityEngine
             }
         }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> p;
-        public WaitUntil(Func<bool> predicate) => p = predicate;
-        public override bool keepWaiting => !p();
-    }
 
     // A running coroutine: a stack of enumerators (nested routines run inside their parent) and what it waits for.
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal string method;
-        internal IEnumerator root;
         internal bool done;
         readonly Stack<IEnumerator> stack = new();
         int frame;
         double until = -1;
-        Coroutine wait;
         Coroutine() { }
 
         internal static Coroutine Start(MonoBehaviour b, IEnumerator e, string method)
@@ -128,19 +117,19 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = b, method = method, root = e };
+            var c = new Coroutine { owner = b, method = method };
             c.stack.Push(e);
             EngineLoop.cos.Add(c);
             c.Step();
             return c;
         }
 
-        internal bool Ready => !done && Time.frameCount > frame && (wait == null || wait.done) && (until < 0 || Time.t >= until - 1e-6);
+        internal bool Ready => !done && Time.frameCount > frame && (until < 0 || Time.t >= until - 1e-6);
 
         // Runs up to the next yield.
         internal void Step()
         {
-            frame = Time.frameCount; until = -1; wait = null;
+            frame = Time.frameCount; until = -1;
             while (!done)
             {
                 var e = stack.Peek();
@@ -153,7 +142,6 @@ namespace UnityEngine
                 {
                     case IEnumerator n: stack.Push(n); continue;
                     case WaitForSeconds w: until = Time.t + w.seconds; return;
-                    case Coroutine c: wait = c; return;
                     default: return;
                 }
             }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime => (float)Frame;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time => (float)t;
-        public static float unscaledTime => (float)ut;
     }
 
     public static class Debug
@@ -30,8 +29,6 @@ namespace UnityEngine
         public static bool isDebugBuild => false;
         static string S(object m) => m?.ToString() ?? "Null";
         public static void Log(object message) => Console.Out.WriteLine(S(message));
-        public static void LogFormat(string format, params object[] args) => Console.Out.WriteLine(string.Format(format, args));
-        public static void LogWarning(object message) => Console.Out.WriteLine("[Warning] " + S(message));
         public static void LogError(object message) { ErrorCount++; Console.Out.WriteLine("[Error] " + S(message)); }
         // One line: the exception and the frame it came from.
         public static void LogException(Exception exception)
@@ -45,29 +42,28 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1080;
         public static int height { get; internal set; } = 1920;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { set { } }
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
-    public static class QualitySettings { public static int vSyncCount { get; set; } = 1; }
-    public static class Input { public static bool multiTouchEnabled { get; set; } = true; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
+    public static class QualitySettings { public static int vSyncCount { set { } } }
+    public static class Input { public static bool multiTouchEnabled { set { } } }
     public static class SystemInfo { public static string deviceUniqueIdentifier => "0123456789abcdef0123456789abcdef"; }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum ThreadPriority { Low = 0 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
-        public static int targetFrameRate { get; set; } = -1;
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
+        public static int targetFrameRate { set { } }
+        public static ThreadPriority backgroundLoadingPriority { set { } }
         public static string identifier => "com.example.unitgame";
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isPlaying => true;
         // Sends OnApplicationQuit to every active MonoBehaviour; nothing else stops.
         public static void Quit() => EngineLoop.Send("OnApplicationQuit");
     }
 
-    // One plain text file, a key a line: key TAB type letter (i, f, s) and value, with \ TAB and newlines escaped.
+    // One plain text file, a key a line: key TAB type letter (i, s) and value, with \ TAB and newlines escaped.
     // Path: $PLAYERPREFS_PATH, else PlayerPrefs.txt in the working folder. Every change writes the file.
     public static class PlayerPrefs
     {
@@ -102,13 +98,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => D.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is { } v ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Get(key, 'f') is { } v ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
         public static void SetInt(string key, int value) => Set(key, "i" + I(value));
-        public static void SetFloat(string key, float value) => Set(key, "f" + I(value));
         public static void SetString(string key, string value) => Set(key, "s" + value);
-        public static void DeleteKey(string key) { if (D.Remove(key)) Save(); }
-        public static void DeleteAll() { D.Clear(); Save(); }
         public static void Save()
         {
             var d = D;
@@ -121,26 +113,21 @@ namespace UnityEngine
     {
         readonly List<string> fields = new();
         public void AddField(string fieldName, string value) => fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? ""));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields));
     }
 
     // No network: a test sets Handler; its answer completes the request at once, a null answer never completes it.
-    // Without a handler the request is done at once with empty text and an error.
+    // Without a handler the request is done at once with empty text.
     public class WWW : CustomYieldInstruction, IDisposable
     {
         public static Func<string, WWWForm, string> Handler;
-        public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
-            if (Handler == null) { isDone = true; error = "No network in the stand-in engine"; }
+            if (Handler == null) isDone = true;
             else if (Handler(url, form) is { } answer) { isDone = true; text = answer; }
         }
-        public string url { get; }
         public bool isDone { get; private set; }
         public string text { get; private set; } = "";
-        public string error { get; private set; }
         public override bool keepWaiting => !isDone;
         public void Dispose() { }
     }

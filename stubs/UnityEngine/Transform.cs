@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: Transform and RectTransform. A world position is the parent's world position plus
 // the local position (rotation and scale are kept but not applied to positions); rotation = parent.rotation * localRotation.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> children = new();
@@ -14,7 +13,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Transform parent { get => _parent; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -28,12 +26,10 @@ namespace UnityEngine
             get => _parent is { } p ? p.rotation * localRotation : localRotation;
             set => localRotation = _parent is { } p ? Quaternion.Inverse(p.rotation) * value : value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { set => localRotation = Quaternion.Euler(value); }
         // Setting up turns z only, so the local up axis points along the vector's x/y.
         public Vector3 up
         {
-            get => rotation * Vector3.up;
             set => rotation = Quaternion.Euler(0, 0, Mathf.Atan2(-value.x, value.y) * Mathf.Rad2Deg);
         }
 
@@ -60,14 +56,13 @@ namespace UnityEngine
 
         public void SetAsFirstSibling() { if (_parent is { } p) { p.children.Remove(this); p.children.Insert(0, this); } }
         public void SetAsLastSibling() { if (_parent is { } p) { p.children.Remove(this); p.children.Add(this); } }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
     public sealed class RectTransform : Transform
     {
         internal RectTransform() { }
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector3 anchoredPosition3D { get => localPosition; set => localPosition = value; }
+        public Vector3 anchoredPosition3D { set => localPosition = value; }
         public Vector2 sizeDelta { get; set; }
     }
 }

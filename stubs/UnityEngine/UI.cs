@@ -15,6 +15,6 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
         public void SetNativeSize() { }
     }
-    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
-    public class Button : MonoBehaviour { public bool interactable = true; }
+    public class Text : Graphic { public string text = ""; }
+    public class Button : MonoBehaviour { }
 }
