@@ -66,9 +66,11 @@ namespace UnityEngine.Purchasing
         public Product WithID(string id) => all.FirstOrDefault(p => p.definition.id == id);
     }
 
-    public class PurchaseEventArgs(Product purchasedProduct)
+    public class PurchaseEventArgs
     {
-        public Product purchasedProduct { get; } = purchasedProduct;
+        internal PurchaseEventArgs(Product purchasedProduct) { this.purchasedProduct = purchasedProduct; }
+
+        public Product purchasedProduct { get; }
     }
 
     public class ConfigurationBuilder
@@ -96,7 +98,7 @@ namespace UnityEngine.Purchasing
         }
 
         // Only tests call this: the next InitiatePurchase is answered as paid.
-        public static void MakeNextPurchasePaidForTest() => nextPaid = true;
+        internal static void MakeNextPurchasePaidForTest() => nextPaid = true;
     }
 
     class Store(IStoreListener listener, ProductCollection products) : IStoreController, IExtensionProvider, IAppleExtensions

@@ -67,7 +67,8 @@ namespace UnityEngine
         }
 
         // Forgets every object, behaviour, coroutine and pending Destroy without messages (the forgotten objects
-        // become Unity-null) and puts Time, Debug.ErrorCount, PlayerPrefs, WWW.Handler, Camera.main and Screen back.
+        // become Unity-null) and puts Time, Debug.ErrorCount, PlayerPrefs, WWW.Handler, Camera.main, Screen and the
+        // purchasing stand-in's paid switch back.
         public static void Reset()
         {
             foreach (var g in objs) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
@@ -79,6 +80,7 @@ namespace UnityEngine
             PlayerPrefs.cache = null;
             WWW.Handler = null;
             Camera.mainCam = null;
+            Purchasing.UnityPurchasing.nextPaid = false;
             Screen.width = 1080; Screen.height = 1920;
         }
 
