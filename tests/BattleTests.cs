@@ -132,7 +132,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void Skill_G_7_ShootsAtABoss()
+    public void Projectiles_FlyInSightAndHit_Skill_G_7_ABoss_TheEnemyShotAUnit()
     {
         Save("MaxStage", 30);
         SaveUnits("38");
@@ -142,12 +142,22 @@ public class BattleTests : GameTest
         caster.Init(true);
         caster.currentHitCoolTime = caster.currentSkillCoolTime = 1000;
         Wait(2.5f);
-        float before = Enemies.Sum(e => e.health);
+        Boss enemy = Enemies[0];
+        enemy.mySkillType = BossSkillType.NONE;
+        float before = Enemies.Sum(e => e.health), unitBefore = caster.health;
+        SkillManager skills = SkillManager.Instance;
 
-        SkillManager.Instance.DO_I(caster);
-        Wait(1.5f);
+        // As DO_I and an ATTACKTHREE cast spawn them.
+        var shot = skills.Spawn<Skill_G_7>(skills.G_7, caster);
+        var enemyShot = skills.Spawn<Boss_Skill_AttackOne>(skills.Boss_AttackOne, enemy);
+        shot.DoAnimation(caster);
+        enemyShot.DoAnimation(enemy);
+        Wait(0.55f);
+        Assert.True(shot.myBody.gameObject.activeInHierarchy && enemyShot.myBody.gameObject.activeInHierarchy);
+        Wait(1);
 
         Assert.Equal(GameManager.ReturnSkillDamage(caster.CurrentDamage, 1.5f), before - Enemies.Sum(e => e.health));
+        Assert.True(unitBefore - caster.health >= GameManager.ReturnSkillDamage(enemy.CurrentDamage, 2));
     }
 
     [Fact]

@@ -156,24 +156,28 @@ public class FieldTests : GameTest
     public void Rebirth_PaysTheDiamondsShownAndStartsOverFromStageZero()
     {
         Save("MaxStage", 12);
-        Save("RaceLevels2", 3);
+        Save("RaceLevels0", 3);
         SaveUnits("0");
         Launch();
-        Wait(2.5f);
+        Assert.Equal(195, Units[0].TempMaxHealth, 3);
         Assert.Equal("120", RebirthManager.Instance.MainPanelCostText.text);
 
+        // The first command: the start's wave gives way to the rebirth's.
         Do("rebirth");
+        Assert.Equal(150, Units[0].TempMaxHealth);
+        Assert.Equal(150, Units[0].health);
         Wait(2.5f);
 
         Assert.Equal(120, DataManager.Diamonds);
         Assert.Equal(0, DataManager.CurrentStage);
         Assert.Equal(0, DataManager.MaxStage);
-        Assert.Equal(0, UpgradeManager.Instance.CurrentRaceLevels[2]);
+        Assert.Equal(0, UpgradeManager.Instance.CurrentRaceLevels[0]);
         Assert.True(FightManager.Instance.StartFight);
+        Assert.Equal(5, Enemies.Count);
         Assert.All(Enemies, e => Assert.Equal(Enums.returnNormalMobHp(0), e.health));
         Launch();
         Assert.Equal(0, DataManager.MaxStage);
-        Assert.Equal(0, UpgradeManager.Instance.CurrentRaceLevels[2]);
+        Assert.Equal(0, UpgradeManager.Instance.CurrentRaceLevels[0]);
     }
 
     [Fact]
