@@ -41,17 +41,18 @@ public class BattleTests : GameTest
     }
 
     [Theory]
-    [InlineData(20, "0", 19)]
-    [InlineData(0, "", 0)]
-    public void Loss_StepsBackRevivesTheUnitsAndBringsOutTheRewardCreature(int stage, string units, int stageAfter)
+    [InlineData(20, 19)]
+    [InlineData(0, 0)]
+    public void Loss_StepsBackRevivesTheUnitsAndBringsOutTheRewardCreature(int stage, int stageAfter)
     {
         Save("MaxStage", stage);
-        SaveUnits(units);
+        SaveUnits("0,1");
         Launch();
 
         WaitUntil(() => ADManager.MobObjisShowing, 30);
 
         Assert.Equal(stageAfter, DataManager.CurrentStage);
+        Assert.Equal(2, Units.Count);
         Assert.All(Units, u => Assert.True(u.isAlive && u.health == u.TempMaxHealth));
     }
 
@@ -76,36 +77,37 @@ public class BattleTests : GameTest
     [Fact]
     public void Battle_UnitsAndEnemiesHitAndCastTheirSkills()
     {
-        // Units with every kind of skill (damage, poison, buffs, no-limit, heal, stun) up to a boss.
+        // Units with every kind of skill up to a boss (the buffs' and the poison's effects: see
+        // UnitSkillsDealTheirDamage).
         Save("MaxStage", 8);
         Save("CompleteTutorial", 1);
         SaveUnits("20,23,27,30,31,32,33,34,35,36,37,38,42,49,52");
         Launch();
-        bool poisoned = false, stunned = false, hurt = false, buffed = false, fast = false, noLimit = false, missile = false;
+        bool stunned = false, hurt = false, fast = false, noLimit = false, missile = false;
 
         for (int i = 0; i < 300 && DataManager.CurrentStage < 10; i++)
         {
             Wait(0.1f);
-            poisoned |= Enemies.Any(e => e.Poison_Enable);
             stunned |= Enemies.Any(e => e.Sturn_Enable);
             hurt |= Units.Any(u => u.isAlive && u.health < u.TempMaxHealth);
-            buffed |= Units.Any(u => u.BuffAtk_Enable);
             fast |= Units.Any(u => u.BuffSpd_Enable);
             noLimit |= Units.Any(u => u.NoLimit_Enable && u.CurrentAttackSpeed == 0);
             missile |= Units.Any(u => u.myAttackType == AttackType.Missile && u.state_Attacking);
         }
 
         Assert.True(DataManager.CurrentStage >= 10, "the boss stage was not cleared");
-        Assert.True(poisoned && stunned && buffed && fast && noLimit && missile && hurt);
+        Assert.True(stunned && fast && noLimit && missile && hurt);
     }
 
+    // The first cast comes at once; the shots land within 1.2 s, the hit on all at 1.5 s, and the
+    // enemy's first hit at 1.7 s (the cast's 0.5 s, its 1 s wait, the 0.2 s swing).
     [Theory]
-    [InlineData("MiddleBossObjs", 0)]
-    [InlineData("MiddleBossObjs", 1)]
-    [InlineData("BossObjs", 0)]
-    [InlineData("BossObjs", 1)]
-    [InlineData("BigBossObjs", 0)]
-    public void EnemiesCastTheirSkills(string wave, int index)
+    [InlineData("MiddleBossObjs", 0, 0.1f)]
+    [InlineData("MiddleBossObjs", 1, 0.1f)]
+    [InlineData("BossObjs", 0, 1.6f)]
+    [InlineData("BossObjs", 1, 1.2f)]
+    [InlineData("BigBossObjs", 0, 2f)]
+    public void EnemiesCastTheirSkills(string wave, int index, float wait)
     {
         Save("MaxStage", 3);
         SaveUnits("30,30,30");
@@ -117,37 +119,42 @@ public class BattleTests : GameTest
         boss.health = 50000;
         float[] before = Units.Select(u => u.health).ToArray();
 
-        // The first cast comes at once; the shots land within 1.2 s, the hit on all at 1.5 s.
-        Wait(boss.mySkillType == BossSkillType.ATTACKALL ? 1.6f : boss.mySkillType == BossSkillType.ATTACKTHREE ? 1.2f : 0.1f);
+        Wait(wait);
         float[] lost = Units.Select((u, i) => before[i] - u.health).ToArray();
 
         switch (boss.mySkillType)
         {
             case BossSkillType.HEAL: Assert.True(boss.health > 50000); break;
             case BossSkillType.STURN: Assert.Contains(Units, u => u.Sturn_Enable); break;
-            case BossSkillType.AGGRO: Assert.True(boss.BuffAtk_Enable); break;
+            case BossSkillType.AGGRO: Assert.Equal(2 * boss.CurrentDamage, lost.Sum()); break;
             case BossSkillType.ATTACKALL: Assert.All(lost, l => Assert.True(l >= 120)); break;
             case BossSkillType.ATTACKTHREE: Assert.True(lost.Sum() >= 600); break;
         }
     }
 
-    [Fact]
-    public void Skill_G_7_ShootsAtABoss()
+    // A unit casts, then hits once: the shot deals 150 % to one enemy; the rage doubles the hit;
+    // the plague takes 100 % from each of the five enemies ten times a second for 3 s.
+    [Theory]
+    [InlineData(38, 1.5f, 1.5f + 1)]
+    [InlineData(12, 1.5f, 2f)]
+    [InlineData(14, 3.5f, 5 * 30 + 1)]
+    public void UnitSkillsDealTheirDamage(int type, float wait, float timesDamage)
     {
         Save("MaxStage", 30);
-        SaveUnits("38");
+        SaveUnits(type.ToString());
         Launch();
         Monster caster = Units[0];
         caster.AttackSpeed = 0.001f;
         caster.Init(true);
+        caster.health = 100000; // outlasts the enemies' hits, so the fight goes on
         caster.currentHitCoolTime = caster.currentSkillCoolTime = 1000;
         Wait(2.5f);
         float before = Enemies.Sum(e => e.health);
 
-        SkillManager.Instance.DO_I(caster);
-        Wait(1.5f);
+        caster.currentHitCoolTime = caster.currentSkillCoolTime = 0;
+        Wait(wait);
 
-        Assert.Equal(GameManager.ReturnSkillDamage(caster.CurrentDamage, 1.5f), before - Enemies.Sum(e => e.health));
+        Assert.Equal(timesDamage * caster.CurrentDamage, before - Enemies.Sum(e => e.health));
     }
 
     [Fact]

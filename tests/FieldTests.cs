@@ -80,6 +80,7 @@ public class FieldTests : GameTest
         Assert.Equal(after, string.Join(",", Units.Select(u => (int)u.myType).OrderBy(t => t)));
         for (int t = 0; t < 60; t++)
             Assert.Equal(Units.Count(u => (int)u.myType == t), MixManager.Instance.MobCounts[t]);
+        Assert.False(Commands.Execute("quit"));
         Launch();
         Assert.Equal(after, string.Join(",", Units.Select(u => (int)u.myType).OrderBy(t => t)));
     }
@@ -105,15 +106,17 @@ public class FieldTests : GameTest
         Assert.True(panel.sellTap.gameObject.activeSelf);
         Assert.Equal("3000", panel.sellTap.CostText.text);
 
-        Do("close", "info 31");
+        Do("close");
+        Assert.False(panel.myPanel.gameObject.activeSelf);
+        Do("info 31");
         Assert.False(panel.sellTap.gameObject.activeSelf);
     }
 
     [Theory]
-    [InlineData("0,0", true, 1, 500)]
-    [InlineData("0,0", false, 2, 0)]
-    [InlineData("0", true, 1, 0)]
-    public void Sell_SellsOneUnitForItsPrice_NotDuringTheTutorialNorTheLastOne(string units, bool tutorialDone, int left, int paid)
+    [InlineData("6,0,6,0,6", true, "0,6,6,6", 500)]
+    [InlineData("6,0,6,0,6", false, "0,0,6,6,6", 0)]
+    [InlineData("0", true, "0", 0)]
+    public void Sell_SellsOneUnitOfTheTypeShownForItsPrice_NotDuringTheTutorialNorTheLastOne(string units, bool tutorialDone, string left, int paid)
     {
         Save("CompleteTutorial", tutorialDone ? 1 : 0);
         SaveUnits(units);
@@ -122,9 +125,9 @@ public class FieldTests : GameTest
         Do("info 0");
         CharacterSelectionManager.Instance.chrInfoPanel.SellCharacter();
 
-        Assert.Equal(left, Units.Count);
+        Assert.Equal(left, string.Join(",", Units.Select(u => (int)u.myType).OrderBy(t => t)));
         Assert.Equal(5000 + paid, DataManager.GOLD);
-        Assert.Equal(left, MixManager.Instance.MobCounts[0]);
+        Assert.Equal(Units.Count(u => u.myType == MobType.LEVEL_E_1), MixManager.Instance.MobCounts[0]);
     }
 
     [Theory]
@@ -146,9 +149,11 @@ public class FieldTests : GameTest
         Assert.Equal(150 * (1 + 0.1f * level), Units[0].TempMaxHealth, 3);
         Assert.Equal(15, Units[1].CurrentDamage);
         Assert.Equal((1000 + 1000 * level).ToString(), UpgradeManager.Instance.RedColumn.CostText.text);
+        Assert.False(Commands.Execute("quit"));
         Launch();
         Assert.Equal(level, UpgradeManager.Instance.CurrentRaceLevels[0]);
         Assert.Equal(15 * (1 + 0.1f * level), Units[0].CurrentDamage, 3);
+        Assert.Equal((1000 + 1000 * level).ToString(), UpgradeManager.Instance.RedColumn.CostText.text);
     }
 
     [Fact]
@@ -178,18 +183,22 @@ public class FieldTests : GameTest
     [Fact]
     public void Saves_KeepTheWalletStagesLevelsUnitsTutorialAndNoAdsOverARestart()
     {
+        // A wallet unlike a new save's (5000, 0, 0), and each value changed in play.
+        Save("Gold", 9000);
+        Save("Diamonds", 1000);
+        Save("Potions", 2);
         Launch();
         Do("gacha", "gacha", "gacha", "gacha");
         Wait(1.2f);
         Do("upgrade 0");
         WaitUntil(() => DataManager.CurrentStage == 2, 60);
         WWW.Handler = (url, form) => "true";
-        Do("shop", "shopad");
+        Do("shop", "race 2", "shopad");
         UnityPurchasing.MakeNextPurchasePaidForTest();
         Do("iap 0");
         Wait(0.5f);
         string before = Snapshot();
-        Assert.Contains("NOADS True", before);
+        Assert.Equal((700, 3, true), (DataManager.Diamonds, DataManager.Potions, DataManager.NOADS));
 
         Assert.False(Commands.Execute("quit"));
         Launch();

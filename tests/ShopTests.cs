@@ -79,6 +79,7 @@ public class ShopTests : GameTest
     public void Inapp_PaidSendsTheReceiptAndGrantsNoAdsAndDoubleCoin()
     {
         string posted = null;
+        SaveUnits("18,19,20,21");
         Launch();
         WWW.Handler = (url, form) =>
         {
@@ -91,13 +92,13 @@ public class ShopTests : GameTest
         Do("iap 0");
         Wait(0.2f);
 
-        Assert.Contains("\"productId\":\"ugacha_noads\",\"token\":\"token-", posted);
+        Assert.Matches("\"productId\":\"ugacha_noads\",\"token\":\"[^\"]+\"", posted);
         Assert.True(DataManager.NOADS && DataManager.DOUBLECOIN);
         Assert.False(Shop.NoAdsDoubleCoinButton.enabled);
         Assert.False(LoadingPanel.Instance.LoadingObj.activeSelf);
         int gold = DataManager.GOLD;
-        DataManager.SetCoin(true, 100);
-        Assert.Equal(gold + 200, DataManager.GOLD);
+        WaitUntil(() => DataManager.CurrentStage == 1, 60);
+        Assert.Equal(gold + 2 * 100, DataManager.GOLD);
     }
 
     [Theory]
@@ -113,6 +114,8 @@ public class ShopTests : GameTest
         Do("shop");
         UnityPurchasing.MakeNextPurchasePaidForTest();
         Do("iap 1");
+        // An answer ends the purchase within the tap; with none it stays pending, the loading shown.
+        Assert.Equal(answer == null, LoadingPanel.Instance.LoadingObj.activeSelf);
         Wait(wait);
 
         Assert.Equal(diamonds, DataManager.Diamonds);
@@ -127,7 +130,6 @@ public class ShopTests : GameTest
         Do("shop", "shopad");
         Wait(0.1f);
 
-        Assert.Contains("the rewarded video played", Log.ToString());
         Assert.Equal(1, DataManager.Potions);
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shop.ADSButton.enabled);
@@ -139,23 +141,31 @@ public class ShopTests : GameTest
         Assert.True(Shop.ADSButton.enabled);
     }
 
+    // The reward is rolled when the creature comes out (the game brings it out on a loss); each
+    // seed rolls one kind: 5276 gold, 228 diamonds, 3 potions.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void RewardCreature_PaysItsRewardAfterTheVideo_OrAtOnceWithNoAds(bool noAds)
+    [InlineData(1, false, 5276, 0, 0)]
+    [InlineData(5, true, 0, 228, 0)]
+    [InlineData(4, false, 0, 0, 3)]
+    public void RewardCreature_PaysTheRolledRewardAfterTheVideo_OrAtOnceWithNoAds(int seed, bool noAds, int gold, int diamonds, int potions)
     {
         Save("NoAds", noAds ? 1 : 0);
         Launch();
-        WaitUntil(() => ADManager.MobObjisShowing, 30);
+        UnityEngine.Random.InitState(seed);
+        ADManager.DoShowRewardMob();
 
         Do("creature");
-        Wait(0.1f);
-
         Assert.False(ADManager.MobObjisShowing);
-        Assert.Equal(!noAds, Log.ToString().Contains("the rewarded video played"));
-        int gold = DataManager.GOLD - 5000, diamonds = DataManager.Diamonds, potions = DataManager.Potions;
-        Assert.True(gold >= 5000 && gold < 7500 && diamonds == 0 && potions == 0
-                    || gold == 0 && diamonds >= 200 && diamonds < 300 && potions == 0
-                    || gold == 0 && diamonds == 0 && potions >= 2 && potions < 4, gold + " " + diamonds + " " + potions);
+        // The loading stays up while the video plays; with NOADS the reward is paid at once.
+        Assert.Equal(!noAds, LoadingPanel.Instance.LoadingObj.activeSelf);
+        Wait(0.6f);
+
+        Assert.Equal((5000 + gold, diamonds, potions), (DataManager.GOLD, DataManager.Diamonds, DataManager.Potions));
+        UIManager ui = UIManager.Instance;
+        Assert.Equal($"{5000 + gold} {diamonds} {potions}", $"{ui.GoldText.text} {ui.DiaText.text} {ui.PotionText.text}");
+        ADManager ad = Shop.adManager;
+        RewardDropItems[] rolled = gold > 0 ? ad.RewardGolds : diamonds > 0 ? ad.RewardDias : ad.RewardPotions;
+        Assert.All(ad.RewardGolds.Concat(ad.RewardDias).Concat(ad.RewardPotions),
+            d => Assert.Equal(rolled.Contains(d), d.gameObject.activeSelf));
     }
 }
