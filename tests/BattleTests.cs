@@ -116,7 +116,10 @@ public class BattleTests : GameTest
         var prefab = ((Transform[])typeof(FightManager).GetField(wave).GetValue(FightManager.Instance))[index];
         Boss boss = EZ_PoolManager.Spawn(prefab, FightManager.Instance.BossHeadObj.myTransform.position, Quaternion.identity).GetComponent<Boss>();
         boss.InitBoss(100, 100000);
-        boss.health = 50000;
+        boss.health = 60000;
+        FightManager.Instance.CheckAndSetEnemyHPGage();
+        float full = Enemies.Sum(e => e.health);
+        boss.TakeDamage(null, 10000, 2);
         float[] before = Units.Select(u => u.health).ToArray();
 
         Wait(wait);
@@ -130,6 +133,8 @@ public class BattleTests : GameTest
             case BossSkillType.ATTACKALL: Assert.All(lost, l => Assert.True(l >= 120)); break;
             case BossSkillType.ATTACKTHREE: Assert.True(lost.Sum() >= 600); break;
         }
+        // The enemy gauge follows the enemies' health, heals included.
+        Assert.Equal(Enemies.Sum(e => e.health) / full, FightManager.Instance.Enemy_HPGage.fillAmount, 3);
     }
 
     // A unit casts, then hits once: the shot deals 150 % to one enemy; the rage doubles the hit;
