@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> all = new();
         internal static List<MonoBehaviour> pending = new();
         internal static List<Coroutine> cos = new();
-        internal static List<(Object o, double due)> destroys = new();
+        internal static List<Object> destroys = new();
         internal static bool inFrame, dirty;
         static double acc;
         static readonly Dictionary<(Type, string), (MethodInfo, int)> cache = new();
@@ -49,9 +49,9 @@ namespace UnityEngine
             foreach (var c in cos.ToArray()) if (c.Ready) c.Step();
             cos.RemoveAll(c => c.done);
             inFrame = false;
-            var due = destroys.FindAll(d => d.due <= Time.t + 1e-6);
-            destroys.RemoveAll(d => d.due <= Time.t + 1e-6);
-            foreach (var d in due) Object.DestroyNow(d.o);
+            var due = destroys;
+            destroys = new();
+            foreach (var o in due) Object.DestroyNow(o);
             if (dirty) { dirty = false; all.RemoveAll(b => b.destroyed); objs.RemoveAll(g => g.destroyed); }
         }
 

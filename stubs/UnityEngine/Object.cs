@@ -93,7 +93,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (!obj) return;
-            if (EngineLoop.inFrame) EngineLoop.destroys.Add((obj, Time.t));
+            if (EngineLoop.inFrame) EngineLoop.destroys.Add(obj);
             else DestroyNow(obj);
         }
 
