@@ -115,15 +115,13 @@ public class FightManager : MonoBehaviour {
                 }
             }
 
-            // A win needs at least one living monster and no living enemy; a loss needs no living
-            // monster while an enemy still lives. If both sides are down, or both still stand,
-            // nothing happens.
+            // A win needs at least one living monster and no living enemy; with no living monster
+            // it is a loss, even when the last enemy fell in the same frame.
             if (checkMonsters) {
                 if (!CheckBossIsAlive())
                     StartCoroutine("DelayReset", true);
             } else {
-                if (CheckBossIsAlive())
-                    StartCoroutine("DelayReset", false);
+                StartCoroutine("DelayReset", false);
             }
         }
     }

@@ -21,13 +21,14 @@ public class Skill_P_9 : MonoBehaviour
         myTransform.position = standardMob.myTransform.position;
         Body.rotation = Quaternion.Euler(0, 0, 20);
 
-        // No isAlive or StartFight check is made, so the hit and heal happen whenever the swing
-        // finishes.
+        // The hit and heal happen only if the caster is alive and the fight still runs when the
+        // swing finishes.
         Quaternion endRot = Quaternion.Euler(0, 0, -90);
 
         Body.DORotateQuaternion(endRot, 0.5f).SetEase(Ease.InBack).OnComplete(() =>
         {
-            DoAttack(standardMob);
+            if (FightManager.Instance.StartFight && standardMob.isAlive)
+                DoAttack(standardMob);
             GameManager.SetDespawn(myTransform);
         });
     }

@@ -41,13 +41,21 @@ public class BattleTests : GameTest
     }
 
     [Theory]
-    [InlineData(20, 19)]
-    [InlineData(0, 0)]
-    public void Loss_StepsBackRevivesTheUnitsAndBringsOutTheRewardCreature(int stage, int stageAfter)
+    [InlineData(20, 19, false)]
+    [InlineData(0, 0, false)]
+    [InlineData(20, 19, true)]
+    public void Loss_StepsBackRevivesTheUnitsAndBringsOutTheRewardCreature(int stage, int stageAfter, bool bothFallTogether)
     {
         Save("MaxStage", stage);
         SaveUnits("0,1");
         Launch();
+        if (bothFallTogether)
+        {
+            // The last unit and the last enemy fall in the same frame.
+            Wait(2.2f);
+            foreach (Boss e in Enemies) e.TakeDamage(Units[0], 1e9f, 0);
+            foreach (Monster u in Units) u.TakeDamage(Enemies[0], 1e9f, 0);
+        }
 
         WaitUntil(() => ADManager.MobObjisShowing, 30);
 
