@@ -33,7 +33,7 @@ public class ADManager : MonoBehaviour
     public Sprite[] RewardSprites;
 
     private RewardType currentRewardType;
-    private Calledosition currentRewardPosition;
+    private CalledPosition currentRewardPosition;
     private int RewardCount;
 
     public RewardDropItems[] RewardGolds;
@@ -255,8 +255,8 @@ public class ADManager : MonoBehaviour
         // closing the ad restores them exactly.
         tempTime = Time.timeScale;
         Time.timeScale = 0;
-        tempBGM = SoundManager.Instacne.BGMmuted;
-        SoundManager.Instacne.BGMSource.mute = true;
+        tempBGM = SoundManager.Instance.BGMmuted;
+        SoundManager.Instance.BGMSource.mute = true;
 
     }
 
@@ -269,7 +269,7 @@ public class ADManager : MonoBehaviour
 
     void RewardedVideoAdClosedEvent()
     {
-        SoundManager.Instacne.BGMSource.mute = tempBGM;
+        SoundManager.Instance.BGMSource.mute = tempBGM;
         Time.timeScale = tempTime;
         
         LoadingPanel.Instance.SetDisable();
@@ -288,7 +288,7 @@ public class ADManager : MonoBehaviour
 
     public void ShowRewardADS()
     {
-        currentRewardPosition = Calledosition.INGAME;
+        currentRewardPosition = CalledPosition.INGAME;
 
         
         // With NOADS the reward is paid at once without a video.
@@ -313,7 +313,7 @@ public class ADManager : MonoBehaviour
 
     public void ShowRewardADSInInappShop()
     {
-        currentRewardPosition = Calledosition.INAPP;
+        currentRewardPosition = CalledPosition.INAPP;
 
 
         if (DataManager.NOADS)
@@ -335,13 +335,13 @@ public class ADManager : MonoBehaviour
 
     public void OnVideoReward()
     {
-        SoundManager.Instacne.OnRewardSuccess();
+        SoundManager.Instance.OnRewardSuccess();
 
         tracker.triggerSeeAdsReward();
 
         // Shop ads always give a fixed GetPotionInInappShop potions plus the potion drop effect,
         // and ignore the rolled reward.
-        if (currentRewardPosition.Equals(Calledosition.INAPP))
+        if (currentRewardPosition.Equals(CalledPosition.INAPP))
         {
             DoRewardPotions();
             DataManager.SetPotion(true, GetPotionInInappShop);

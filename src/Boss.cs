@@ -112,7 +112,7 @@ public class Boss : LivingEntity
             yield break;
         }
 
-        SoundManager.Instacne.OnMeleeHit();
+        SoundManager.Instance.OnMeleeHit();
         ParticleManager.Instance.SpawnHitParticle(target.HitStandard.position, 0);
         target.TakeDamage(this, dmg, 0);
     }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Explicit values are kept fixed for int casts.
 /// </summary>
-internal enum Calledosition
+internal enum CalledPosition
 {
     INGAME = 0,
     INAPP = 1,

@@ -115,7 +115,7 @@ public class CharacterInformationPanel : MonoBehaviour
         myStarBox.SetStars(mob.myStarLevel);
         sellTap.SetSelltap(CheckSellTap(mob.GetMyTypeIndex()), mob.ResellCost);
 
-        SoundManager.Instacne.OnCharacterPopup();
+        SoundManager.Instance.OnCharacterPopup();
 
     }
 

@@ -167,7 +167,7 @@ public class FightManager : MonoBehaviour {
         if (isSuccess) { // Succeed
             if (targetScore % 10 == 0) { // Boss Stage
                 yield return new WaitForSeconds(0.5f);
-                SoundManager.Instacne.ClearBoss();
+                SoundManager.Instance.ClearBoss();
                 playerHeadObj.myTransform.DOMoveX(17.625f, fadeInTime)
                           .OnComplete(() => {
                               // The head leaves on the right at 17.625 and comes back in from
@@ -181,7 +181,7 @@ public class FightManager : MonoBehaviour {
                 // Waits until the return move starts. OnResetFight, raised through
                 // GameManager.OnResetFight, relies on isSuccess already being set.
                 yield return new WaitForSeconds(fadeInTime + DelayTime * 0.75f);
-                SoundManager.Instacne.OnNextStage();
+                SoundManager.Instance.OnNextStage();
                 GetNewMaps();
                 GameManager.OnResetFight();
                 MixManager.Instance.ReInitAll();
@@ -190,7 +190,7 @@ public class FightManager : MonoBehaviour {
             } else { // Normal
                 yield return new WaitForSeconds(0.5f);
 
-                SoundManager.Instacne.OnClearNormalStage();
+                SoundManager.Instance.OnClearNormalStage();
                 playerHeadObj.myTransform.DOMoveX(3.5f, fadeInTime);
                 BossHeadObj.myTransform.DOMoveX(17.625f, 0.5f);
                 MixManager.Instance.ReInitAll();
@@ -201,7 +201,7 @@ public class FightManager : MonoBehaviour {
                 yield return new WaitForSeconds(1f);
             }
         } else { // failed
-            SoundManager.Instacne.OnLosedGame();
+            SoundManager.Instance.OnLosedGame();
             UIManager.Instance.NoticeBox.DoNotice(tempSuccess, fadeInTime, fadeOutTime, DelayTime);
 
             playerHeadObj.myTransform.DOMoveX(-5.125f, fadeInTime)

@@ -56,7 +56,7 @@ public class GachaManager : MonoBehaviour {
 
     void DoAniAndSpawn() {
 
-        SoundManager.Instacne.OnPickCard();
+        SoundManager.Instance.OnPickCard();
 
         RectTransform CardObj = Instantiate(TempCardObj.gameObject, TempCardStartHead).GetComponent<RectTransform>();
 
@@ -81,7 +81,7 @@ public class GachaManager : MonoBehaviour {
                                   SetCardParent(CardObj, false);
                                   CardObj.DOAnchorPos(targetPositions[ran].anchoredPosition, endDuration).SetEase(Ease.InBack).SetUpdate(true)
                                          .OnComplete(() => {
-                                                         SoundManager.Instacne.OnCardArrived();
+                                                         SoundManager.Instance.OnCardArrived();
                                                          // The monster spawns only when the card lands, and
                                                          // only then does the card leave the supply count.
                                                          MixManager.Instance.SpawnByRandomGacha(ran);

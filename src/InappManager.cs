@@ -251,7 +251,7 @@ public class InappManager : MonoBehaviour, IStoreListener
         string itemName = args.purchasedProduct.definition.id;
 
         SendPercentTracker(itemName);
-        SoundManager.Instacne.OnRewardSuccess();
+        SoundManager.Instance.OnRewardSuccess();
         if (itemName.Equals(IAP_NOADS)) {
             DataManager.OnPurchaseNoAdsDoubleCoin();
             SetNoAdsButtons(true);

@@ -142,7 +142,7 @@ public class Monster : LivingEntity
     {
 
         Init(false); // 몹 공통 Init
-        SoundManager.Instacne.OnMobSpawned();
+        SoundManager.Instance.OnMobSpawned();
 
 
 
@@ -518,7 +518,7 @@ public class Monster : LivingEntity
             yield break;
         }
 
-        SoundManager.Instacne.OnMeleeHit();
+        SoundManager.Instance.OnMeleeHit();
         targetMob.TakeDamage(this, dmg, 0);
     }
 

@@ -33,7 +33,7 @@ public class Skill_BROWN_10 : MonoBehaviour
         Body.gameObject.SetActive(true);
         Quaternion endRot = Quaternion.Euler(0, 0, -110);
        
-        SoundManager.Instacne.DoSkillSound(6);
+        SoundManager.Instance.DoSkillSound(6);
         
         Body.DORotateQuaternion(endRot, .2f).SetEase(Ease.InBack).OnComplete(() =>
         {

@@ -61,7 +61,7 @@ public class Skill_BROWN_9 : MonoBehaviour
                     })
                 .OnStart(() =>
                 {
-                    SoundManager.Instacne.DoSkillSound(16);
+                    SoundManager.Instance.DoSkillSound(16);
                 });
         }
 

@@ -40,7 +40,7 @@ public class Skill_B_10 : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         
-        SoundManager.Instacne.DoSkillSound(6);
+        SoundManager.Instance.DoSkillSound(6);
 
         myTransform.DOMove(endPos, .35f).SetEase(Ease.Linear).OnComplete(() =>
         {

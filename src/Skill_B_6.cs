@@ -44,7 +44,7 @@ public class Skill_B_6 : MonoBehaviour
 
         Quaternion endRot = Quaternion.Euler(0, 0, -110);
         
-        SoundManager.Instacne.DoSkillSound(6);
+        SoundManager.Instance.DoSkillSound(6);
 
         // OutBounce makes the blade settle with a bounce at the end of the 130 degree arc.
         Body.DORotateQuaternion(endRot, .375f).SetEase(Ease.OutBounce).OnComplete(() =>
@@ -58,7 +58,7 @@ public class Skill_B_6 : MonoBehaviour
             // returns.
             StartCoroutine(DelayDespawn());
             
-            SoundManager.Instacne.DoSkillSound(4);
+            SoundManager.Instance.DoSkillSound(4);
             
             Vector2 poofPos = new Vector2(9f, 5f);
 

@@ -80,7 +80,7 @@ public class Skill_B_8 : MonoBehaviour
 
             Spears[index].DOLocalMoveX(DefaultXs[index] + 3f, 0.2f).SetDelay(Random.Range(0f, .3f)).OnStart(() =>
             {
-                SoundManager.Instacne.DoSkillSound(5);
+                SoundManager.Instance.DoSkillSound(5);
                 Spears[index].gameObject.SetActive(true);
             }).OnComplete(() =>
             {

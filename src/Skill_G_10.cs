@@ -39,7 +39,7 @@ public class Skill_G_10 : ISkill
         
         myBody.gameObject.SetActive(true);
         
-        SoundManager.Instacne.DoSkillSound(0);
+        SoundManager.Instance.DoSkillSound(0);
 
         // Both values are fixed at launch, so buffs during the flight do not change them.
         float damage = GameManager.ReturnSkillDamage(standardMob.CurrentDamage, 3.5f); 
@@ -53,7 +53,7 @@ public class Skill_G_10 : ISkill
                 // Poison runs for 2 with a tick equal to the caster's current damage.
                 standardMob.targetMob.GetPoison(2f, poisionDamage);
                 ParticleManager.Instance.SpawnSkill_G_10_Arrived(standardMob.targetMob.HitStandard.position);
-                SoundManager.Instacne.DoSkillSound(1);
+                SoundManager.Instance.DoSkillSound(1);
 
             }
             

@@ -40,12 +40,12 @@ public class Skill_G_6 : ISkill
         GameManager.SetRot(myTransform, endPos);
         myBody.gameObject.SetActive(true);
 
-        SoundManager.Instacne.DoSkillSound(0);
+        SoundManager.Instance.DoSkillSound(0);
 
         myTransform.DOMove(endPos, AnimationTime).SetEase(Ease.Linear).OnComplete(() =>
         {
             ParticleManager.Instance.Skill_G_6_Arrived(myTransform.position);
-            SoundManager.Instacne.DoSkillSound(1);
+            SoundManager.Instance.DoSkillSound(1);
 
             // Poison is applied only while the fight is running and the caster survived the
             // flight; the effect despawns either way.

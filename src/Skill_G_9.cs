@@ -47,7 +47,7 @@ public class Skill_G_9 : MonoBehaviour
         myTransform.position = standardMob.myTransform.position;
 
         yield return new WaitForSeconds(0.4f);
-        SoundManager.Instacne.DoSkillSound(2);
+        SoundManager.Instance.DoSkillSound(2);
 
         for (int i = 0; i < spears.Length; i++)
         {

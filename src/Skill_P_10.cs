@@ -37,7 +37,7 @@ public class Skill_P_10 : MonoBehaviour
 
         Quaternion endRot = Quaternion.Euler(0, 0, -110);
 
-        SoundManager.Instacne.DoSkillSound(10);
+        SoundManager.Instance.DoSkillSound(10);
 
         Body.DORotateQuaternion(endRot, 0.2f).SetEase(Ease.InBack).OnComplete(() =>
         {

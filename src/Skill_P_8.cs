@@ -73,7 +73,7 @@ public class Skill_P_8 : MonoBehaviour
             {
                 Arrows[index].DOLocalMoveY(localPositions[index].y, 0.5f).SetEase(Ease.OutBounce);
                 ParticleManager.Instance.SpawnSkillP_8_Poof(Arrows[index].position);
-                SoundManager.Instacne.DoSkillSound(2);
+                SoundManager.Instance.DoSkillSound(2);
             }).OnComplete(() =>
             {
                 ArrowRenders[index].DOFade(0, 0.2f).OnComplete(() =>

@@ -44,7 +44,7 @@ public class Skill_P_9 : MonoBehaviour
         standardMob.targetMob = FightManager.Instance.GetRandomBoss();
         standardMob.targetMob.TakeDamage(standardMob, bulletDamage, 2);
         ParticleManager.Instance.SpawnHitParticle(standardMob.targetMob.HitStandard.position, 3);
-        SoundManager.Instacne.DoSkillSound(11);
+        SoundManager.Instance.DoSkillSound(11);
         // The heal is the rounded half of the damage dealt, for example 45 damage heals
         // Round(22.5), which is 22.
         standardMob.GetHeal(Mathf.Round(bulletDamage/2));

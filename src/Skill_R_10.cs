@@ -63,7 +63,7 @@ public class Skill_R_10 : MonoBehaviour
             yield break;
         }
 
-        SoundManager.Instacne.DoSkillSound(3);
+        SoundManager.Instance.DoSkillSound(3);
 
         // Placed at a fixed height above the stage centre, not at the caster.
         myTransform.position = new Vector2(Enums.CenterPosition.x, 6.25f);
@@ -93,7 +93,7 @@ public class Skill_R_10 : MonoBehaviour
         // seconds more for the particles.
         yield return new WaitForSeconds(0.7f);
 
-        SoundManager.Instacne.DoSkillSound(4);
+        SoundManager.Instance.DoSkillSound(4);
 
         if (standardMob.isAlive)
         {

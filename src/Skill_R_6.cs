@@ -45,7 +45,7 @@ public class Skill_R_6 : ISkill
             yield break;
         }
 
-        SoundManager.Instacne.DoSkillSound(3);
+        SoundManager.Instance.DoSkillSound(3);
         myTransform.DOMove(endPos, AnimationTime).SetEase(Ease.InBack).OnComplete(() =>
         {
             if(standardMob.isAlive)
@@ -55,7 +55,7 @@ public class Skill_R_6 : ISkill
                 DoAttackAll(standardMob, damage);
             }
 
-            SoundManager.Instacne.DoSkillSound(4);
+            SoundManager.Instance.DoSkillSound(4);
             ParticleManager.Instance.Skill_R_6_Arrived(myTransform.position);
             ParticleManager.Instance.SpawnSkillP_8_Poof(myTransform.position);
 

@@ -41,7 +41,7 @@ public class Skill_R_8 : ISkill
             yield break;
         }
 
-        SoundManager.Instacne.DoSkillSound(3);
+        SoundManager.Instance.DoSkillSound(3);
         myTransform.DOMove(endPos, AnimationTime).SetEase(Ease.Linear).OnComplete(() =>
         {
             if(standardMob.isAlive)
@@ -50,7 +50,7 @@ public class Skill_R_8 : ISkill
                 AttackOne(standardMob, damage);
             }
 
-            SoundManager.Instacne.DoSkillSound(4);
+            SoundManager.Instance.DoSkillSound(4);
             ParticleManager.Instance.Skill_R_6_Arrived(myTransform.position);
             myBody.gameObject.SetActive(false);
 

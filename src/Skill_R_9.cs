@@ -36,7 +36,7 @@ public class Skill_R_9 : MonoBehaviour
 
         Quaternion endRot = Quaternion.Euler(0, 0, -110);
 
-        SoundManager.Instacne.DoSkillSound(10);
+        SoundManager.Instance.DoSkillSound(10);
 
         // InBack pulls back a little before the swing, so the hit lands only when the 0.375-second
         // tween finishes.
@@ -59,7 +59,7 @@ public class Skill_R_9 : MonoBehaviour
         }
 
         var bulletDamage = GameManager.ReturnSkillDamage(standardMob.CurrentDamage, 1.5f);
-        SoundManager.Instacne.DoSkillSound(15);
+        SoundManager.Instance.DoSkillSound(15);
 
         // The loop runs backward so a boss removed by TakeDamage does not shift entries that have
         // not been visited yet.

@@ -52,7 +52,7 @@ public class Skill_Y_10 : MonoBehaviour
 
         // The flash is turned on here and is not turned off anywhere in this method.
         SkillManager.Instance.SetSkillFlash(true);
-        SoundManager.Instacne.DoSkillSound(14);
+        SoundManager.Instance.DoSkillSound(14);
 
         // Six toggles at 0.025 seconds each flicker for about 0.15 seconds; this needs at least
         // two thunders.

@@ -80,12 +80,12 @@ public class Skill_Y_7 : MonoBehaviour
                 Arrows[index].DOMoveY(standardY, 0.8f).SetEase(Ease.InBack).SetDelay(index * 0.05f).OnStart(() =>
                     {
                         Arrows[index].gameObject.SetActive(true);
-                        SoundManager.Instacne.DoSkillSound(8);
+                        SoundManager.Instance.DoSkillSound(8);
                     }).OnComplete(() => 
                     {
                         Arrows[index].gameObject.SetActive(false);
                         ParticleManager.Instance.SpawnSkillP_8_Poof(Arrows[index].position);
-                        SoundManager.Instacne.DoSkillSound(9);
+                        SoundManager.Instance.DoSkillSound(9);
                     });
             }
         });

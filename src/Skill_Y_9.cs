@@ -62,7 +62,7 @@ public class Skill_Y_9 : MonoBehaviour
                 .OnStart(() =>
                 {
                     spears[index].gameObject.SetActive(true);
-                    SoundManager.Instacne.DoSkillSound(5);
+                    SoundManager.Instance.DoSkillSound(5);
                 })
                 .OnComplete(() =>
                 {

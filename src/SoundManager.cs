@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-    public static SoundManager Instacne;
+    public static SoundManager Instance;
 
     public AudioSource BGMSource;
     public AudioSource SFXSource;
@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour
 
     private void Awake()
     {
-        Instacne = this;
+        Instance = this;
     }
 
     void Start()

@@ -61,19 +61,19 @@ public class UIManager : MonoBehaviour
 
     public void CoinDenied()
     {
-        SoundManager.Instacne.UI_Button();
+        SoundManager.Instance.UI_Button();
         DoFlash(GoldText, Color.red);
     }
 
     public void DiaDenied()
     {
-        SoundManager.Instacne.UI_Button();
+        SoundManager.Instance.UI_Button();
         DoFlash(DiaText, Color.red);
     }
 
     public void SupplyDenied(Color col)
     {
-        SoundManager.Instacne.UI_Button();
+        SoundManager.Instance.UI_Button();
         DoFlash(DictionaryManager.Instance.SupplyText, col);
     }
 

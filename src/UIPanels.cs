@@ -21,7 +21,7 @@ public class UIPanels : MonoBehaviour
         }
 
         if (isSound)
-            SoundManager.Instacne.UI_Button();
+            SoundManager.Instance.UI_Button();
     }
 
     public void DoDeactive()

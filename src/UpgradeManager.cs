@@ -158,8 +158,8 @@ public class UpgradeManager : MonoBehaviour
         }
 
 
-        SoundManager.Instacne.OnUpgradeSuccess();
-        SoundManager.Instacne.UI_Button();
+        SoundManager.Instance.OnUpgradeSuccess();
+        SoundManager.Instance.UI_Button();
         DataManager.SetCoin(false, CurrentRaceCosts[index]);
         CurrentRaceLevels[index]++;
 
