@@ -67,11 +67,11 @@ public class GameManager : MonoBehaviour
         return GetMaxY(myPosition) - 2.25f;
     }
 
-    public static int returnInvideIndex(int count, int invideCount) {
+    public static int returnDivideIndex(int count, int divideCount) {
         int tempCount = count;
         int i = 0;
-        while (tempCount >= invideCount) {
-            tempCount -= invideCount;
+        while (tempCount >= divideCount) {
+            tempCount -= divideCount;
             ++i;
         }
         return i;
