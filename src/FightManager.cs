@@ -414,7 +414,7 @@ public class FightManager : MonoBehaviour {
         int currentStage = 0;
         BossCurrentHP = 0;
         BossMaxHP = 0;
-        CurrentClearReward = 100 + (((int)currentStage / 5) * 50);
+        CurrentClearReward = 100 + ((currentStage / 5) * 50);
         BossHeadObj.myTransform.position = new Vector2(17.625f, BossHeadObj.myTransform.position.y);
         BossHeadObj.myTransform.DOMoveX(9, 2).OnComplete(() => {
             StartFight = true;
@@ -437,7 +437,7 @@ public class FightManager : MonoBehaviour {
     public void SpawnBoss(bool isFailed) {
 
         int currentStage = DataManager.CurrentStage;
-        CurrentClearReward = 100 + (((int)currentStage / 5) * 50);
+        CurrentClearReward = 100 + ((currentStage / 5) * 50);
 
         if (isFailed) {
             BossHeadObj.myTransform.position = new Vector2(9, BossHeadObj.myTransform.position.y);

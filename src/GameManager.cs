@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour
         // 2K 이상인경우
         if (width >= 1440)
         {
-            Screen.SetResolution((int)(Screen.width / 2), (int)(Screen.height / 2), true);
+            Screen.SetResolution(Screen.width / 2, Screen.height / 2, true);
         }
     }
 

@@ -92,7 +92,7 @@ public class Skill_BROWN_9 : MonoBehaviour
                 continue;            
             }
             else
-                temp.Add((LivingEntity)FightManager.Instance.bossMobList[randomEnemyNum]);
+                temp.Add(FightManager.Instance.bossMobList[randomEnemyNum]);
             
             // A boss already chosen but dead still uses up a slot.
             if (FightManager.Instance.StartFight && FightManager.Instance.bossMobList[randomEnemyNum].isAlive)

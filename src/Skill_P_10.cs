@@ -66,7 +66,7 @@ public class Skill_P_10 : MonoBehaviour
 
         // Poison strength comes from startDamage, not CurrentDamage, so damage bonuses gained
         // during the fight do not change it.
-        var bulletDamage = (float)standardMob.startDamage;
+        float bulletDamage = standardMob.startDamage;
 
         // A new random boss is chosen here, and the poison lasts 5.
         standardMob.targetMob = FightManager.Instance.GetRandomBoss();
