@@ -88,7 +88,7 @@ public class ADManager : MonoBehaviour
 
         // Scaled time, so the 180–300 s wait pauses whenever timeScale is 0.
         if (currentMaxTime < RandomMaxTime)
-            currentMaxTime += Time.deltaTime*1f;
+            currentMaxTime += Time.deltaTime;
         else
         {
             SetMobObject(true);

@@ -398,7 +398,7 @@ public class FightManager : MonoBehaviour {
         DOTween.To(() => {
                     return Enemy_HPGage.fillAmount;
                 }
-                , x => Enemy_HPGage.fillAmount = x, ratio, 5.0f * 1f)
+                , x => Enemy_HPGage.fillAmount = x, ratio, 5.0f)
                .SetSpeedBased();
     }
 

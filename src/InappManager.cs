@@ -116,7 +116,7 @@ public class InappManager : MonoBehaviour, IStoreListener
         if (!StartCount)
             return;
         if (CurrentTime > 0.0f) {
-            CurrentTime -= Time.deltaTime * 1.0f;
+            CurrentTime -= Time.deltaTime;
             TimerText.text = FormatSeconds(CurrentTime);
         } else {
             StopTimer();

@@ -274,11 +274,11 @@ public class Monster : LivingEntity
 
         // The 0.1 s threshold turns a buff off slightly before its timer reaches zero. The Check*
         // methods then clear the leftover time.
-        BuffSpd_Enable = (currentBuffSpdTime > 0.1f) ? true : false;
+        BuffSpd_Enable = (currentBuffSpdTime > 0.1f);
 
-        BuffAtk_Enable = (currentBuffAtkTime > 0.1f) ? true : false;
+        BuffAtk_Enable = (currentBuffAtkTime > 0.1f);
 
-        NoLimit_Enable = (currentNoLimitTime > 0.1f) ? true : false;
+        NoLimit_Enable = (currentNoLimitTime > 0.1f);
 
         DoScaling();
 
@@ -357,7 +357,7 @@ public class Monster : LivingEntity
     void CheckBuffSpd()
     {
         if (BuffSpd_Enable)
-            currentBuffSpdTime -= Time.fixedDeltaTime * 1f;
+            currentBuffSpdTime -= Time.fixedDeltaTime;
         else
             currentBuffSpdTime = 0f;
     }
@@ -366,7 +366,7 @@ public class Monster : LivingEntity
     void CheckBuffAtk()
     {
         if (BuffAtk_Enable)
-            currentBuffAtkTime -= Time.fixedDeltaTime * 1f;
+            currentBuffAtkTime -= Time.fixedDeltaTime;
         else
             currentBuffAtkTime = 0f;
 
@@ -375,7 +375,7 @@ public class Monster : LivingEntity
     void CheckNoLimit()
     {
         if (NoLimit_Enable)
-            currentNoLimitTime -= Time.fixedDeltaTime * 1f;
+            currentNoLimitTime -= Time.fixedDeltaTime;
         else
         {
             currentNoLimitTime = 0f;
@@ -392,13 +392,13 @@ public class Monster : LivingEntity
 
         if (Poison_Enable)
         {
-            currentPoisonTime -= Time.fixedDeltaTime * 1f;
+            currentPoisonTime -= Time.fixedDeltaTime;
 
             // The first tick fires right away because CurrentPoisonTick starts at 0. Later ticks
             // come every PoisonTickMax.
             if (CurrentPoisonTick > 0f)
             {
-                CurrentPoisonTick -= Time.fixedDeltaTime * 1f;
+                CurrentPoisonTick -= Time.fixedDeltaTime;
                 
             }
             else
@@ -438,7 +438,7 @@ public class Monster : LivingEntity
 
         {
 
-            currentSturnTime -= Time.fixedDeltaTime * 1f;
+            currentSturnTime -= Time.fixedDeltaTime;
 
             return true;
         }
@@ -558,7 +558,7 @@ public class Monster : LivingEntity
 
         if (currentSkillCoolTime > 0f)
         {
-            currentSkillCoolTime -= Time.fixedDeltaTime * 1f;
+            currentSkillCoolTime -= Time.fixedDeltaTime;
         }
 
             
