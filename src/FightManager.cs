@@ -554,8 +554,7 @@ public class FightManager : MonoBehaviour {
         float y_1 = t.position.y;
         Vector2 p_1 = new Vector2(x_1, y_1);
 
-        Vector2 p_2 = new Vector2(p_1.x, GameManager.GetMaxY(p_1));
-        return p_2;
+        return new Vector2(p_1.x, GameManager.GetMaxY(p_1));
     }
 
     public void AddOnBossList(Boss boss) {

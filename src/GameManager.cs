@@ -78,8 +78,7 @@ public class GameManager : MonoBehaviour
     }
 
     public static float GetCurrentY(Transform tp,float yPercent) {
-        float posY = GetMaxY(tp.position) - (2.25f*yPercent);        
-        return posY;
+        return GetMaxY(tp.position) - (2.25f*yPercent);
     }
 
     public static void SetRot(Transform standardPos, Vector3 targetPos) {

@@ -141,8 +141,7 @@ public class InappManager : MonoBehaviour, IStoreListener
     }
 
     string FormatSeconds(float elapsed) {
-        float f = elapsed;
-        int floorM = (int)f % 3600 / 60;
+        int floorM = (int)elapsed % 3600 / 60;
         int floorS = (int)(elapsed % 3600) % 60;
         return System.String.Format("{0:00} : {1:00}", floorM, floorS);
     }

@@ -124,7 +124,6 @@ public class Skill_Y_7 : MonoBehaviour
     /// </summary>
     public void SetRot(Transform standardPos, Vector3 targetPos)
     {
-        var dir = targetPos - new Vector3(standardPos.position.x, standardPos.position.y, 0);
-        standardPos.up = dir;
+        standardPos.up = targetPos - new Vector3(standardPos.position.x, standardPos.position.y, 0);
     }
 }
