@@ -11,23 +11,23 @@ public class TutoHand : MonoBehaviour
 
 	private void OnEnable()
 	{
-		base.StartCoroutine("Do");
+		StartCoroutine("Do");
 	}
 
 	private void OnDisable()
 	{
-		base.StopCoroutine("Do");
+		StopCoroutine("Do");
 	}
 
 	private System.Collections.IEnumerator Do()
 	{
-		this.isZero = false;
-		for (;;)
+		isZero = false;
+		while (true)
 		{
 			// isZero flips every frame of the loop, so the two sprites alternate, starting with
 			// HandSprites[1].
-			this.myImage.sprite = this.HandSprites[(!this.isZero) ? 1 : 0];
-			this.isZero = !this.isZero;
+			myImage.sprite = HandSprites[(!isZero) ? 1 : 0];
+			isZero = !isZero;
 			// Realtime wait keeps the blink going while Time.timeScale is zero.
 			yield return new WaitForSecondsRealtime(0.05f);
 		}
